@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Advertisements;
 using DG.Tweening;
-using UnityEngine.AI;
 using Pathfinding;
-using UnityEngine.EventSystems;
 
 public class PlayerInformation : MonoBehaviour
 {
