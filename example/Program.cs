@@ -131,9 +131,15 @@ public static class Host
         return value == null ? "null" : Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 
+    // The path that Find reads back, with [n] where names repeat.
     static string PathOf(Transform t)
     {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+        if (t.parent == null)
+        {
+            return t.name;
+        }
+        List<Transform> same = Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild).Where(s => s.name == t.name).ToList();
+        return PathOf(t.parent) + "/" + t.name + (same.Count > 1 ? "[" + same.IndexOf(t) + "]" : "");
     }
 
     // Every UI text (UILabel or Text) that changed since the last look, as "PATH: text".

@@ -457,7 +457,7 @@ public class ZombieMoveAi : MonoBehaviour
             if (CurrentWaypoint == Path.vectorPath.Count && !RunAwayPlayer && Target != Player)
             {
                 Path = null;
-                if (Target.transform.GetChild(0) != null)
+                if (Target.transform.childCount > 0)
                 {
                     Target.GetComponent<Light>().enabled = false;
                     transform.localScale += new Vector3(0.5f, 0.5f, 0.5f);
@@ -497,7 +497,7 @@ public class ZombieMoveAi : MonoBehaviour
                 if (CurrentWaypoint == Path.vectorPath.Count && !RunAwayPlayer && Target != Player)
                 {
                     Path = null;
-                    if (Target.transform.GetChild(0) != null)
+                    if (Target.transform.childCount > 0)
                     {
                         Destroy(Target.transform.GetChild(0).gameObject);
                         Target.GetComponent<Light>().enabled = false;
