@@ -888,8 +888,8 @@ public class MyBag : MonoBehaviour {
             }
             if (Warehouse.Instance.Opened)
             {
-                Warehouse.Instance.ItemGridsList[UseIndex].GetComponent<MyGrid>().DiscardItem(1, 2, Warehouse.Instance.UseId);
-                PlayerInformation.instance.DeleteWarehouseItem(UseId);
+                Warehouse.Instance.ItemGridsList[Warehouse.Instance.UseIndex].GetComponent<MyGrid>().DiscardItem(1, 2, Warehouse.Instance.UseId);
+                PlayerInformation.instance.DeleteWarehouseItem(Warehouse.Instance.UseId);
             }
             if (!Warehouse.Instance.IsWarehouse && Opened)
             {

@@ -109,6 +109,7 @@ public class SetUpController : MonoBehaviour
         if (!PlayerPrefs.HasKey("FirstPlayer"))
         {
             PlayerPrefs.SetInt("Chinese",1);
+            PlayerPrefs.SetInt("FirstPlayer", 1);
         }
         //选择语言
         if (PlayerPrefs.HasKey("Chinese"))

@@ -94,8 +94,8 @@ public class PlayerInformation : MonoBehaviour
                     MyBag.instance.SetItem(0, id, Num);
                 }
             }
-            SetUpController.instance.GetBag = true;
         }
+        SetUpController.instance.GetBag = true;
     }
     public void GetWarehouse()
     {
@@ -117,8 +117,8 @@ public class PlayerInformation : MonoBehaviour
                     Warehouse.Instance.SetItem(0, id, Num);
                 }
             }
-            SetUpController.instance.GetWarehourse = true;
         }
+        SetUpController.instance.GetWarehourse = true;
     }
     // Update is called once per frame
     void Update()
