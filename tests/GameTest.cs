@@ -80,6 +80,7 @@ public abstract class GameTest : IDisposable
         {
             Assert.True(MyBag.instance.SetItem(1, id, 1));
         }
+        PlayerPrefs.SetInt("NullItem", 0);
     }
 
     // Chooses the bag cell that holds this item, as a tap on it does.
