@@ -519,7 +519,6 @@ public class PlayerInformation : MonoBehaviour
     /// </summary>
     public void OkGetAdItem()
     {
-        GetAdItem(AdItemindex);
         if (AdItemindex == 5)
         {
             Player.instance.StartAiMBotCool = false;
@@ -530,6 +529,7 @@ public class PlayerInformation : MonoBehaviour
             Player.instance.AiMBotCoolintTime = 0;
             Player.instance.AiMBotImage.GetComponent<Button>().interactable = true;
         }
+        GetAdItem(AdItemindex);
         PlayerPrefs.DeleteKey("AdTime");
         GetAdItemButton.SetActive(false);
         Ad.gameObject.SetActive(false);
