@@ -45,13 +45,15 @@ public class BagTest : GameTest
     public void PickingUpAWeaponAlreadyOwnedAddsAClipAndAFullBagRefuses()
     {
         GoOut();
-        Give(1001);
-        GameObject pickup = Object.Instantiate(ItemMapController.instance.Items[1], Vector3.zero, Quaternion.identity);
-        pickup.transform.parent = ItemMapController.instance.MapItems2[0];
-        Wait(0.05f);
-        pickup.SendMessage("OnTriggerEnter", Host.Find(PlayerPath).GetComponent<Collider>());
-        Assert.Equal(2, BagCount(1001));
-        Assert.Equal(1, BagCount(101));
+        for (int i = 1; i <= 2; i++)
+        {
+            GameObject pickup = Object.Instantiate(ItemMapController.instance.Items[1], Vector3.zero, Quaternion.identity);
+            pickup.transform.parent = ItemMapController.instance.MapItems2[0];
+            Wait(0.05f);
+            pickup.SendMessage("OnTriggerEnter", Host.Find(PlayerPath).GetComponent<Collider>());
+            Assert.Equal(i, BagCount(1001));
+            Assert.Equal(i - 1, BagCount(101));
+        }
         FillBagWithWater();
         Send("MapPoints/" + ItemMapController.instance.MapItems2[1].name + "/[0]", "OnTriggerEnter", PlayerPath);
         Assert.Equal("无法拾起,背包已满", ItemText());

@@ -17,6 +17,7 @@ public class Item : MonoBehaviour
 		{
 				WeaponController.Weapons data = WeaponController.Instance.GetObjectInfoById (id);
 				if (collider.tag == "Player") {
+						bool owned = PlayerPrefs.HasKey ("Item" + id) || PlayerPrefs.HasKey ("WarehouseItem" + id);
 						if (MyBag.instance.SetItem (1, id, 1)) {
 								//进入时间计数状态
 								MyBag.instance.ItemTextStartTime = true;
@@ -31,7 +32,7 @@ public class Item : MonoBehaviour
 										AudioSource.PlayClipAtPoint (MyBag.instance.ItemAudio [3], GameController.Instance.transform.position, SetUpController.instance.SoundSlider.value);
 								}
 								//已经拥有该武器  补弹夹
-								if (PlayerPrefs.HasKey ("Item" + id) || PlayerPrefs.HasKey ("WarehouseItem" + id)) {
+								if (owned) {
 										if (id == 1001 || id == 1002 || id == 1005) {
 												if (!MyBag.instance.SetItem (1, 101, 1)) {
 														//进入时间计数状态
