@@ -88,10 +88,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         // As in Unity, a RectTransform among the types takes the place of the Transform.
         public GameObject(string name, params Type[] components)
         {
@@ -184,11 +180,6 @@ namespace UnityEngine
         public Component[] GetComponents()
         {
             return m_Components.ToArray();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
         }
 
         // Calls the method on every script of this object, whatever its access; not sent to inactive objects.
@@ -291,11 +282,6 @@ namespace UnityEngine
         public bool CompareTag(string tag)
         {
             return m_GameObject.CompareTag(tag);
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            m_GameObject.SendMessage(methodName, value);
         }
     }
 
