@@ -74,6 +74,13 @@ public static class Scene
             game.Bullets[i] = Go("Bullet" + (i + 1), prefabs.transform, typeof(Bullet), typeof(BoxCollider)).transform;
         }
         player.AiMBotClip = Clip("AiMBot");
+        foreach (System.Reflection.FieldInfo field in typeof(GunReloadAudio).GetFields())
+        {
+            if (field.FieldType == typeof(AudioClip))
+            {
+                field.SetValue(playerGo.GetComponent<GunReloadAudio>(), Clip(field.Name));
+            }
+        }
 
         // The map: 50 points that hold the day's items, where zombies also wander
         Transform points = Go("MapPoints", null).transform;
