@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -74,7 +75,7 @@ public static class Scene
             game.Bullets[i] = Go("Bullet" + (i + 1), prefabs.transform, typeof(Bullet), typeof(BoxCollider)).transform;
         }
         player.AiMBotClip = Clip("AiMBot");
-        foreach (System.Reflection.FieldInfo field in typeof(GunReloadAudio).GetFields())
+        foreach (FieldInfo field in typeof(GunReloadAudio).GetFields())
         {
             if (field.FieldType == typeof(AudioClip))
             {
@@ -93,7 +94,6 @@ public static class Scene
             mapPoints.Add(point.transform);
         }
         game.ZombelPos = new List<Transform>(mapPoints);
-
 
         // The UI (NGUI): settings, bag, warehouse, shop, equipment slots
         Transform uiRoot = Ui("UIRoot", null).transform;

@@ -183,7 +183,7 @@ namespace UnityEngine
         }
 
         // Calls the method on every script of this object, whatever its access; not sent to inactive objects.
-        public void SendMessage(string methodName, object value)
+        public void SendMessage(string methodName, object value = null)
         {
             if (m_Destroyed || !activeInHierarchy)
             {
