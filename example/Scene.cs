@@ -193,6 +193,10 @@ public static class Scene
         Ui("GunIco", gunsIco.transform, typeof(UISprite));
         Label("Bullet", gunsIco.transform);
         player.GunTweenPosition = gunsIco.GetComponent<TweenPosition>();
+        // Hidden off the right edge; shown where Player puts it when hiding is off
+        player.GunTweenPosition.from = new Vector3(1200, 230, 0);
+        player.GunTweenPosition.to = new Vector3(885, 230, 0);
+        gunsIco.transform.localPosition = player.GunTweenPosition.from;
         GameObject money = Ui("Money", uiRoot, typeof(UILabel));
 
         // The UI (UGUI): the home's texts, the controls, blood and strength, the ad panel, game over, start and death
@@ -207,9 +211,11 @@ public static class Scene
         setUp.DayAndTime = dayAndTime.rectTransform;
         Transform task = Ui("Task", canvas).transform;
         Image goHomeTime = Img("GoHomeTime", task);
+        goHomeTime.fillAmount = 0;
         Img("Fill1", task);
         Img("Fill2", task);
         Image zomNum = Img("ZomNum", task);
+        zomNum.fillAmount = 0;
         GameObject goOut = Ui("GoOut", canvas);
         Image goOutImage = Img("GoOutImage", goOut.transform);
         setUp.GoOutText = Txt("GoOutText", goOut.transform);

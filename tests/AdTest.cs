@@ -69,8 +69,8 @@ public class AdTest : GameTest
         Assert.Equal(11, Home.Hour);
         Assert.Equal(100.1f, PlayerInformation.instance.Blood);
         Assert.Equal(100.1f, PlayerInformation.instance.Strength);
-        Assert.Single(PlayerPrefs.GetString("Item" + Get<MyItem>(BagCell(0, 4)).id).Split(',')[1]);
         Assert.NotEqual(0, Get<MyItem>(BagCell(0, 4)).id);
+        Assert.Equal("1", PlayerPrefs.GetString("Item" + Get<MyItem>(BagCell(0, 4)).id).Split(',')[1]);
         NoErrors();
     }
 }

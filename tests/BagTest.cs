@@ -138,10 +138,14 @@ public class BagTest : GameTest
         Assert.Equal(0, BagCount(1001));
         Assert.False(PlayerPrefs.HasKey("Item1001"));
         Send("UIRoot/UseItems/UseItem1", "OnClick");
+        PlayerPrefs.SetInt("Bullet1002", 9);
         Use(1002);
         Assert.Equal("装备成功,替换了 沙漠之鹰", ItemText());
         Assert.Equal(1002, Get<UseItem>("UIRoot/UseItems/UseItem1").id);
         Assert.Equal(1002, Player.instance.id);
+        Assert.True(Host.Find(PlayerPath + "/RightHand/Glock 18-消音").activeSelf);
+        Assert.False(Host.Find(PlayerPath + "/RightHand/沙漠之鹰").activeSelf);
+        Assert.Equal(9, Player.instance.BulletNum);
         Assert.Equal(1, BagCount(1001));
         Use(1002);
         Assert.Equal("装备栏已经有这把武器了", ItemText());
@@ -173,18 +177,21 @@ public class BagTest : GameTest
     [Fact]
     public void AmmoGoesToTheGunInHandOrInASlot()
     {
-        Give(1001, 2001, 101, 101, 501);
+        Give(1001, 2001, 101, 101, 101, 501);
         Send("UIRoot/Bag", "OpenBag");
         Use(1001);
         Use(2001);
         Send("UIRoot/UseItems/UseItem1", "OnClick");
         Use(101);
-        Assert.Equal(7, Player.instance.BulletMaxNum);
+        Use(101);
+        Wait(0.05f);
+        Assert.Equal(14, PlayerPrefs.GetInt("MaxBullet1001"));
+        Assert.Equal("7/14", Text("UIRoot/UseItems/UseItem1/Bullet"));
         Assert.Equal(1, BagCount(101));
         Send("UIRoot/UseItems/UseItem2", "OnClick");
         Use(101);
         Assert.Equal("成功添加子弹", ItemText());
-        Assert.Equal("7/14", Text("UIRoot/UseItems/UseItem1/Bullet"));
+        Assert.Equal("7/21", Text("UIRoot/UseItems/UseItem1/Bullet"));
         Assert.Equal(0, BagCount(101));
         Use(501);
         Assert.Equal("你的装备栏没有相关武器,无法补给子弹", ItemText());

@@ -16,6 +16,9 @@ public class OutingTest : GameTest
         Assert.Equal(10, ItemMapController.instance.ZombieStartNum);
         Assert.True(Home.GoHomeTimeImage.gameObject.activeSelf);
         Assert.True(Host.Find("Canvas/Task/Fill1").activeSelf);
+        Assert.Equal(0f, Home.ZomNumImage.fillAmount);
+        Wait(2);
+        Assert.InRange(Home.GoHomeTimeImage.fillAmount, 0.001f, 0.1f);
         Assert.Equal(Home.OutMuisc, GameController.Instance.GetComponent<AudioSource>().clip);
         NoErrors();
     }

@@ -91,5 +91,15 @@ public class PlayerTest : GameTest
         Send(PlayerPath, "AiMBot");
         Assert.Equal("体力不足", Text("UIRoot/SetUp/ItemText"));
         Assert.False(Player.instance.StartAiMBot);
+        PlayerInformation.instance.Strength = 50;
+        Send(PlayerPath, "AiMBot");
+        Wait(150.2f);
+        Assert.Equal(0, Player.instance.AimNum);
+        Assert.False(Player.instance.StartAiMBotCool);
+        float strength = PlayerInformation.instance.Strength;
+        Send(PlayerPath, "AiMBot");
+        Assert.Equal("你今天已经使用过了", Text("UIRoot/SetUp/ItemText"));
+        Assert.False(Player.instance.StartAiMBot);
+        Assert.Equal(strength, PlayerInformation.instance.Strength);
     }
 }

@@ -72,6 +72,16 @@ public class SettingsTest : GameTest
     [Fact]
     public void HidingTheGunIconIsSaved()
     {
+        Transform icon = Host.Find("UIRoot/GunsIco").transform;
+        Vector3 hidden = icon.localPosition;
+        Player.instance.id = 1001;
+        Send(PlayerPath, "StartShoot");
+        Wait(1.1f);
+        Assert.Equal(new Vector3(885, 230, 0), icon.localPosition);
+        Send(PlayerPath, "StopShoot");
+        Wait(1.1f);
+        Assert.Equal(hidden, icon.localPosition);
+        Player.instance.id = 0;
         Send(SetUp + "/Main/GunIco", "set_value", "false");
         Send(SetUp, "SetHidGunIco");
         Assert.Equal(0, PlayerPrefs.GetInt("HidGunIco"));

@@ -16,24 +16,32 @@ public class SleepTest : GameTest
         Wait(1.5f);
     }
 
-    [Fact]
-    public void SleepingAtNightBringsTheMorning()
+    // Day 29 wakes into day 30, the last day of the 21–30 gift range.
+    [Theory]
+    [InlineData(1)]
+    [InlineData(29)]
+    public void SleepingAtNightBringsTheMorning(int day)
     {
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Send("Canvas/Dead", "StartGame");
-        Home.Hour = 21;
+        Home.Hour = (day - 1) * 24 + 21;
         Home.HourTime = 53.99f;
         Wait(0.1f);
         PlayerInformation.instance.Blood = 30;
         PlayerInformation.instance.Strength = 50;
         SleepTillMorning();
-        Assert.Equal(2, Home.Day);
+        Assert.Equal(day + 1, Home.Day);
         Assert.Equal(8, Home.Clock);
         Assert.Equal(100f, PlayerInformation.instance.Blood, 0);
         Assert.Equal(100f, PlayerInformation.instance.Strength, 0);
         Assert.StartsWith("获得 ", Text("UIRoot/SetUp/ItemText"));
-        Assert.Contains("第 2 天\n僵尸的抉择:", Text("Canvas/BlackText"));
+        Assert.Equal("第 " + (day + 1) + " 天\n僵尸的抉择:  " + ItemMapController.instance.Possibility, Text("Canvas/BlackText"));
         Assert.Contains("admob: an interstitial ad would show here", Engine.Logs);
+        int odds = ItemMapController.instance.Possibility;
+        Wait(60);
+        Assert.True(Home.IsOut);
+        Assert.Equal(odds, ItemMapController.instance.Possibility);
+        Assert.Equal(odds, ItemMapController.instance.ZombieGameObjects[0].GetComponent<ZombieMoveAi>().Probably);
         NoErrors();
     }
 

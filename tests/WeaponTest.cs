@@ -132,6 +132,8 @@ public class WeaponTest : GameTest
         Assert.Equal(15, Player.instance.BulletMaxNum);
         Assert.Equal(15, PlayerPrefs.GetInt("MaxBullet1001"));
         Assert.False(Player.instance.IsReload);
+        Wait(0.05f);
+        Assert.Equal("7/15", Text("UIRoot/UseItems/UseItem1/Bullet"));
         Player.instance.UpdateBullets(-6, -12);
         Send(PlayerPath, "Reload");
         Send(PlayerPath, "Reloaded");

@@ -279,6 +279,7 @@ public class Home : MonoBehaviour
 	public void ZombleChoiceZero()
 	{
 		ZombleChoice = false;
+		BlackTween.OnComplete(null);
 		BlackText.DOFade(0f, 2f).SetEase(Ease.InOutQuad);
 		ZombleChoiceButton.GetComponent<Image>().DOFade(0f, 2f).SetEase(Ease.InOutQuad);
 		ZombleChoiceButton.transform.Find("Text").GetComponent<Text>().DOFade(0f, 2f)
@@ -420,7 +421,7 @@ public class Home : MonoBehaviour
 							num2 = UnityEngine.Random.Range(5, 14);
 							num3 = GameController.Instance.Id[num2];
 						}
-						else if (Day > 20 && Day < 30)
+						else if (Day > 20 && Day <= 30)
 						{
 							num2 = UnityEngine.Random.Range(7, 16);
 							num3 = GameController.Instance.Id[num2];

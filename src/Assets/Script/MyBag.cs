@@ -125,6 +125,7 @@ public class MyBag : MonoBehaviour {
                                         Player.instance.Animator.SetBool("Shoot", false);
                                         Player.instance.Animator.SetBool("Reload", false);
                                         Player.instance.id = UseId;
+                                        Player.instance.UpdateGun();
                                         ChangeUseItemColor(UseItems[i].GetComponent<UseItem>().UseItemIndex);
                                     }
 
@@ -165,7 +166,6 @@ public class MyBag : MonoBehaviour {
                 if (Player.instance.id / 1000 == UseId / 100 && UseId > 3 && UseId <= 6)
                 {
                     Player.instance.UpdateBullets(0, NewWeapons.Clip);
-                    PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip);
                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                 }
                 else
@@ -178,7 +178,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 1001 || Player.instance.id == 1002 || Player.instance.id == 1005)
                             {
                                 Player.instance.UpdateBullets(0, NewWeapons.Clip);
-                                PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                             }
                             else
@@ -228,7 +227,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 1003 || Player.instance.id == 1004)
                             {
                                 Player.instance.UpdateBullets(0, NewWeapons.Clip);
-                                PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                             }
                             else
@@ -272,7 +270,6 @@ public class MyBag : MonoBehaviour {
                                 if (Player.instance.id == 3001)
                                 {
                                     Player.instance.UpdateBullets(0, NewWeapons.Clip * 5);
-                                    PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip * 5);
                                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                     ItemTextStartTime = true;
                                     ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -280,7 +277,6 @@ public class MyBag : MonoBehaviour {
                                 else if (Player.instance.id == 3003)
                                 {
                                     Player.instance.UpdateBullets(0, NewWeapons.Clip * 2);
-                                    PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip * 5);
                                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                     ItemTextStartTime = true;
                                     ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -288,7 +284,6 @@ public class MyBag : MonoBehaviour {
                                 else
                                 {
                                     Player.instance.UpdateBullets(0, NewWeapons.Clip);
-                                    PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip * 5);
                                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                     ItemTextStartTime = true;
                                     ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -357,7 +352,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 3002 || Player.instance.id == 3007)
                             {
                                 Player.instance.UpdateBullets(0, NewWeapons.Clip);
-                                PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -401,7 +395,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 4001 || Player.instance.id == 4002|| Player.instance.id == 2001 || Player.instance.id == 2002)
                             {
                                 Player.instance.UpdateBullets(0, NewWeapons.Clip);
-                                PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -461,7 +454,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 5001 || Player.instance.id == 5002)
                             {
                                 Player.instance.UpdateBullets(0, NewWeapons.Clip);
-                                PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -505,7 +497,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 6001)
                             {
                                 Player.instance.UpdateBullets(NewWeapons.Clip, 0);
-                                PlayerInformation.instance.SetBullet(Player.instance.id, NewWeapons.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -540,7 +531,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 7001 || Player.instance.id == 7002 || Player.instance.id == 7004)
                             {
                                 Player.instance.UpdateBullets(0, NewWeapons.Clip*3);
-                                PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -590,7 +580,6 @@ public class MyBag : MonoBehaviour {
                             if (Player.instance.id == 7003)
                             {
                                 Player.instance.UpdateBullets(0, NewWeapons.Clip*3);
-                                PlayerInformation.instance.SetMaxBullet(Player.instance.id, NewWeapons.Clip * 3);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "successfully added bullets";
@@ -1008,7 +997,6 @@ public class MyBag : MonoBehaviour {
         Player.instance.AiMBotCoolintTime = 0;
         if (SetItem(1,  Id, 1))
         {
-            PlayerInformation.instance.SetItem(Id, 1);
             PlayerPrefs.SetInt("NullItem", 0);
             print("成功");
         }

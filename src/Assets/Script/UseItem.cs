@@ -50,6 +50,15 @@ public class UseItem : MonoBehaviour
         }
     }
 
+    //手里的就是这把武器时,子弹数跟着玩家的
+    void Update()
+    {
+        if (id != 0 && Player.instance.id == id)
+        {
+            BulletText.text = id == 6001 ? Player.instance.BulletNum.ToString() : Player.instance.BulletNum + "/" + Player.instance.BulletMaxNum;
+        }
+    }
+
     //点击装备栏: 拿起这把武器
     void OnClick()
     {

@@ -525,7 +525,7 @@ public class Player : MonoBehaviour
 
     public void AiMBot()
     {
-	    if (PlayerInformation.instance.Strength>=15.1f&&!StartAiMBot)
+	    if (PlayerInformation.instance.Strength>=15.1f&&!StartAiMBot&&AimNum<0)
 	    {
 		    PlayerInformation.instance.Strength -= 15;
 		    StartAiMBot = true;
