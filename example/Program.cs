@@ -195,7 +195,7 @@ public static class Host
                     break;
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
+        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is OverflowException || e is InvalidCastException)
         {
             output.WriteLine("cannot do: " + line + " (" + e.Message + ")");
         }

@@ -160,6 +160,18 @@ public class BagTest : GameTest
     }
 
     [Fact]
+    public void AWeaponInALaterSlotIsNotEquippedAgainIntoAnEmptyOne()
+    {
+        Get<UseItem>("UIRoot/UseItems/UseItem2").SetItem(1001);
+        Give(1001);
+        Send("UIRoot/Bag", "OpenBag");
+        Use(1001);
+        Assert.Equal("装备栏已经有这把武器了", ItemText());
+        Assert.Equal(0, Get<UseItem>("UIRoot/UseItems/UseItem1").id);
+        Assert.Equal(1, BagCount(1001));
+    }
+
+    [Fact]
     public void ReplacingAWeaponNeedsRoomForTheOldOne()
     {
         Give(1001);

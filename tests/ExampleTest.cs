@@ -24,4 +24,13 @@ public class ExampleTest : GameTest
         Assert.Equal(8, Home.Clock);
         Assert.False(Home.IsOut);
     }
+
+    // An argument that the method's parameter cannot take is refused, and the session goes on.
+    [Fact]
+    public void AnArgumentOfAnotherTypeIsRefused()
+    {
+        StringWriter output = new StringWriter();
+        Assert.True(Host.Run("send UIRoot/SetUp Skin red", output));
+        Assert.Contains("cannot do: send UIRoot/SetUp Skin red", output.ToString());
+    }
 }

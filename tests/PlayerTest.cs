@@ -66,6 +66,30 @@ public class PlayerTest : GameTest
         NoErrors();
     }
 
+    // Three chasers placed at 100, 60 and 20, then the other way round: the aim-bot takes the nearest each time.
+    [Fact]
+    public void AimBotTakesTheNearestChasingZombie()
+    {
+        GoOut();
+        Send(PlayerPath, "AiMBot");
+        Wait(5);
+        Assert.Equal(3, Player.instance.ZombleList.Count);
+        Vector3 player = Host.Find(PlayerPath).transform.position;
+        float[] distances = { 100, 60, 20 };
+        for (int i = 0; i < 3; i++)
+        {
+            Player.instance.ZombleList[i].position = player + new Vector3(i * 5, 0, distances[i]);
+        }
+        Wait(0.02f);
+        Assert.Equal(2, Player.instance._zombleindex);
+        for (int i = 0; i < 3; i++)
+        {
+            Player.instance.ZombleList[i].position = player + new Vector3(i * 5, 0, distances[2 - i]);
+        }
+        Wait(0.02f);
+        Assert.Equal(0, Player.instance._zombleindex);
+    }
+
     [Fact]
     public void AimBotCostsStrengthLastsThirtySecondsAndCoolsDown()
     {

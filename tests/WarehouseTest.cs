@@ -52,6 +52,17 @@ public class WarehouseTest : GameTest
     }
 
     [Fact]
+    public void TakingOutTheLastOneDeletesTheSavedEntry()
+    {
+        PlayerInformation.instance.SetItem(905, 1);
+        PlayerInformation.instance.SetItem(905, -1);
+        Assert.False(PlayerPrefs.HasKey("Item905"));
+        PlayerInformation.instance.SetWarehouseItem(905, 1);
+        PlayerInformation.instance.SetWarehouseItem(905, -2);
+        Assert.False(PlayerPrefs.HasKey("WarehouseItem905"));
+    }
+
+    [Fact]
     public void AFullWarehouseKeepsTheItemInTheBag()
     {
         for (int row = 0; row < 25; row++)

@@ -141,7 +141,7 @@ public class MyBag : MonoBehaviour {
                             break;
                         }
                     }
-                    if (!use)
+                    if (!use && !WeaponReplica)
                     {
                         if (index != -1)
                         {

@@ -151,18 +151,18 @@ public class Player : MonoBehaviour
 
 		    if (ZombleList.Count > 1)
 		    {
+			    _zombleindex = 0;
 			    for (int i = 0; i < ZombleList.Count - 1; i++)
 			    {
 				    if (ZombleList[i] == null)
 				    {
 					    ZombleList.Remove(ZombleList[i]);
 				    }
-				    else if (ZombleList[i] != null && ZombleList[i + 1] != null &&
-				             Vector3.Distance(transform.position, ZombleList[i].position) >
+				    else if (ZombleList[_zombleindex] != null && ZombleList[i + 1] != null &&
+				             Vector3.Distance(transform.position, ZombleList[_zombleindex].position) >
 				             Vector3.Distance(transform.position, ZombleList[i + 1].position))
 				    {
 					    _zombleindex = i + 1;
-					    break;
 				    }
 			    }
 		    }

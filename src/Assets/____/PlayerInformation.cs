@@ -425,7 +425,7 @@ public class PlayerInformation : MonoBehaviour
             {
                 string str = PlayerPrefs.GetString("Item" + id);
                 string[] strs = str.Split(',');
-                if (int.Parse(strs[1]) > num)
+                if (int.Parse(strs[1]) > -num)
                 {
                     PlayerPrefs.SetString("Item" + id, ("Item" + id) + ',' + (int.Parse(strs[1]) + num));
                 }
@@ -479,7 +479,7 @@ public class PlayerInformation : MonoBehaviour
             {
                 string str = PlayerPrefs.GetString("WarehouseItem" + id);
                 string[] strs = str.Split(',');
-                if (int.Parse(strs[1]) > num)
+                if (int.Parse(strs[1]) > -num)
                 {
                     PlayerPrefs.SetString("WarehouseItem" + id, ("WarehouseItem" + id) + ',' + (int.Parse(strs[1]) + num));
                 }
