@@ -14,7 +14,7 @@ public class Zombie : MonoBehaviour
     public AudioClip KnifeAudio;
     private Animator _animator;
     public Renderer Renderer;
-    private Color _material;
+    private Color _color;
     private float _redTime = 0;
     private bool _startRedTime;
 
@@ -46,13 +46,13 @@ public class Zombie : MonoBehaviour
 
         Renderer = Skins[SkinIndex].GetComponent<Renderer>();
 
-        _material = Renderer.material.color;
+        _color = Renderer.material.color;
     }
 
-    private float _deadtime, _deadtimer;
+    private float _deadtime, _destroyDelay;
     public GameObject[] Skins;
     public int SkinIndex;
-    private bool _changeZomNumImageColor = false;
+    private bool _countedDeath = false;
 
     private void Update()
     {
@@ -64,7 +64,7 @@ public class Zombie : MonoBehaviour
         if (IsDead)
         {
             _deadtime += Time.deltaTime;
-            if (_changeZomNumImageColor == false)
+            if (_countedDeath == false)
             {
                 PlayerInformation.instance.Money(Random.Range(40, 60));
                 ItemMapController.instance.ZombieStartNowNum--;
@@ -73,14 +73,14 @@ public class Zombie : MonoBehaviour
                     PlayerInformation.instance.Money(300 * Home.Instance.Day / 7 + 1);
                 }
 
-                float a = (float)ItemMapController.instance.ZombieStartNum;
-                float b = (float)ItemMapController.instance.ZombieStartNowNum;
-                Home.Instance.ZomNumImage.fillAmount = (a - b) / a;
-                _changeZomNumImageColor = true;
+                float startNum = ItemMapController.instance.ZombieStartNum;
+                float nowNum = ItemMapController.instance.ZombieStartNowNum;
+                Home.Instance.ZomNumImage.fillAmount = (startNum - nowNum) / startNum;
+                _countedDeath = true;
             }
         }
 
-        if (_deadtime > _deadtimer)
+        if (_deadtime > _destroyDelay)
         {
             Destroy(gameObject);
         }
@@ -107,12 +107,12 @@ public class Zombie : MonoBehaviour
             if (Random.Range(1, 3) == 1)
             {
                 _animator.SetTrigger("Dead1");
-                _deadtimer = 2f;
+                _destroyDelay = 2f;
             }
             else
             {
                 _animator.SetTrigger("Dead2");
-                _deadtimer = 4f;
+                _destroyDelay = 4f;
             }
 
 
@@ -124,7 +124,7 @@ public class Zombie : MonoBehaviour
             _characterController.radius = 0.01f;
             _characterController.height = 0.01f;
             _characterController.center = new Vector3(_characterController.center.x, 0f, _characterController.center.z);
-            Renderer.material.color = _material;
+            Renderer.material.color = _color;
             IsDead = true;
             GetComponent<ZombieMoveAi>().IsDead = true;
         }
@@ -137,7 +137,7 @@ public class Zombie : MonoBehaviour
             _redTime += Time.deltaTime;
             if (_redTime > 0.3f)
             {
-                Renderer.material.color = _material;
+                Renderer.material.color = _color;
                 _redTime = 0;
                 _startRedTime = false;
             }
@@ -150,9 +150,9 @@ public class Zombie : MonoBehaviour
     }
 
 
-    private void OnTriggerEnter(Collider c0)
+    private void OnTriggerEnter(Collider other)
     {
-        if (c0.gameObject.CompareTag("Knife"))
+        if (other.gameObject.CompareTag("Knife"))
         {
             if (!IsDead)
             {

@@ -6,25 +6,25 @@ public class ZombieAttackRange : MonoBehaviour
     private Player _player;
 
 
-    private CapsuleCollider _sphere;
+    private CapsuleCollider _capsule;
 
 
     private void Start()
     {
         _moveAi = transform.parent.GetComponent<ZombieMoveAi>();
         _player = GameController.Instance.transform.Find("Player").GetComponent<Player>();
-        _sphere = GetComponent<CapsuleCollider>();
+        _capsule = GetComponent<CapsuleCollider>();
     }
 
 
-    private void OnTriggerStay(Collider co)
+    private void OnTriggerStay(Collider other)
     {
         if (_player.IsDead)
         {
             return;
         }
 
-        if (!co.gameObject.CompareTag("Player"))
+        if (!other.gameObject.CompareTag("Player"))
         {
             return;
         }
@@ -34,24 +34,24 @@ public class ZombieAttackRange : MonoBehaviour
             _moveAi.PlayerIdel = true;
         }
 
-        _sphere.radius = 5;
+        _capsule.radius = 5;
         _moveAi.Attcak();
     }
 
-    private void OnTriggerExit(Collider co)
+    private void OnTriggerExit(Collider other)
     {
         if (_player.IsDead)
         {
             return;
         }
 
-        if (!co.gameObject.CompareTag("Player"))
+        if (!other.gameObject.CompareTag("Player"))
         {
             return;
         }
 
-        transform.parent.GetComponent<ZombieMoveAi>().AttackTime = 0;
-        _sphere.radius = 2.5f;
-        transform.parent.GetComponent<ZombieMoveAi>().PlayerIdel = false;
+        _moveAi.AttackTime = 0;
+        _capsule.radius = 2.5f;
+        _moveAi.PlayerIdel = false;
     }
 }

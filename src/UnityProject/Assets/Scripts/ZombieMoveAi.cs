@@ -191,7 +191,7 @@ public class ZombieMoveAi : MonoBehaviour
                     {
                         ItemMapController.instance.CreateAppointZombie(transform.GetComponent<Zombie>().SkinIndex,
                             transform.GetComponent<Zombie>().Blood, transform.GetComponent<Zombie>().NowBlood,
-                            transform.localScale, AttackRange, AttackDamage, Mathf.Abs(AnglePlayer - 360f) <= 0f, true);
+                            transform.localScale, AttackRange, AttackDamage, AnglePlayer == 360f, true);
                         ItemMapController.instance.ZombieGameObjects.Remove(gameObject);
                         Destroy(gameObject);
                     }
@@ -231,8 +231,8 @@ public class ZombieMoveAi : MonoBehaviour
         }
 
         Quaternion targetRotation = transform.rotation;
-        Quaternion targetRotation1 = Quaternion.LookRotation(dir);
-        targetRotation = Quaternion.Slerp(targetRotation, targetRotation1, TurningSpeed * Time.deltaTime);
+        Quaternion lookRotation = Quaternion.LookRotation(dir);
+        targetRotation = Quaternion.Slerp(targetRotation, lookRotation, TurningSpeed * Time.deltaTime);
         Vector3 eulerAngles = targetRotation.eulerAngles;
         eulerAngles.z = 0f;
         eulerAngles.x = 0;
@@ -242,8 +242,7 @@ public class ZombieMoveAi : MonoBehaviour
 
     public void GetMoveTarget()
     {
-        int probaly = Random.Range(0, 100);
-        if (probaly < Probably)
+        if (Random.Range(0, 100) < Probably)
         {
             Target = Player;
             Run();
@@ -273,9 +272,8 @@ public class ZombieMoveAi : MonoBehaviour
     {
         if (Vector3.Distance(transform.position, Player.position) < DistancePlayer)
         {
-            Vector3 forward = transform.forward;
             Vector3 lineToPosition = Player.position - transform.position;
-            float angle = Vector3.Angle(forward, lineToPosition);
+            float angle = Vector3.Angle(transform.forward, lineToPosition);
             if (angle <= AnglePlayer || Vector3.Distance(transform.position, Player.position) < AttackDistance)
             {
                 RunAwayPlayer = true;
@@ -308,7 +306,7 @@ public class ZombieMoveAi : MonoBehaviour
     {
         if (!IsDead)
         {
-            if (Mathf.Abs(AttackTime) <= 0)
+            if (AttackTime == 0)
             {
                 Animator.SetTrigger(Random.Range(1, 3) == 1 ? "Attack1" : "Attack2");
             }
@@ -349,8 +347,8 @@ public class ZombieMoveAi : MonoBehaviour
 
     public void AttackPlayer()
     {
-        Vector3 playerTransform = new Vector3(Player.position.x, transform.position.y, Player.position.z);
-        if (!(Vector3.Distance(playerTransform, transform.position) < AttackRange) || IsDead)
+        Vector3 playerPosition = new Vector3(Player.position.x, transform.position.y, Player.position.z);
+        if (!(Vector3.Distance(playerPosition, transform.position) < AttackRange) || IsDead)
         {
             return;
         }
@@ -466,16 +464,16 @@ public class ZombieMoveAi : MonoBehaviour
 
                     AttackRange += AttackDamage / 10;
                     AttackDamage += 5;
-                    WeaponController.Weapons name =
+                    WeaponController.Weapons item =
                         WeaponController.Instance.GetObjectInfoById(Target.transform.GetChild(0).GetComponent<Item>().id);
                     MyBag.instance.ItemTextStartTime = true;
                     if (SetUpController.instance.Chinese)
                     {
-                        MyBag.instance.ItemText.text = "僵尸吃掉了  " + name.Name;
+                        MyBag.instance.ItemText.text = "僵尸吃掉了  " + item.Name;
                     }
                     else
                     {
-                        MyBag.instance.ItemText.text = "Zombies ate  " + name.Ename;
+                        MyBag.instance.ItemText.text = "Zombies ate  " + item.Ename;
                     }
 
                     Destroy(Target.transform.GetChild(0).gameObject);
@@ -507,17 +505,17 @@ public class ZombieMoveAi : MonoBehaviour
 
                         AttackRange += AttackDamage / 10;
                         AttackDamage += 5;
-                        WeaponController.Weapons name =
+                        WeaponController.Weapons item =
                             WeaponController.Instance.GetObjectInfoById(Target.transform.GetChild(0).GetComponent<Item>()
                                 .id);
                         MyBag.instance.ItemTextStartTime = true;
                         if (SetUpController.instance.Chinese)
                         {
-                            MyBag.instance.ItemText.text = "僵尸吃掉了  " + name.Name;
+                            MyBag.instance.ItemText.text = "僵尸吃掉了  " + item.Name;
                         }
                         else
                         {
-                            MyBag.instance.ItemText.text = "Zombies ate  " + name.Ename;
+                            MyBag.instance.ItemText.text = "Zombies ate  " + item.Ename;
                         }
                     }
 
