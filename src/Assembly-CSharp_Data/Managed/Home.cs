@@ -77,11 +77,11 @@ public class Home : MonoBehaviour
 
 	public float Secondtime;
 
-	private int _wave;
+	private int _wavesLeft;
 
 	public int SafeTime;
 
-	private int _blackDeath;
+	private int _blackSiblingIndex;
 
 	public AudioClip OutMuisc;
 
@@ -220,7 +220,7 @@ public class Home : MonoBehaviour
 			PlayerPrefs.DeleteKey("StartTime");
 		}
 		Instance = this;
-		_blackDeath = Black.transform.GetSiblingIndex();
+		_blackSiblingIndex = Black.transform.GetSiblingIndex();
 		BlackTween = Black.DOFade(1f, 2f);
 		BlackTween.Pause();
 		BlackTween.SetAutoKill(false);
@@ -230,7 +230,7 @@ public class Home : MonoBehaviour
 			if (Hour >= 1185)
 			{
 				Hour = 1184;
-				PlayerPrefs.SetInt("Hour", 1184);
+				PlayerPrefs.SetInt("Hour", Hour);
 			}
 			Day = Hour / 24 + 1;
 			if (Day == 1 && Hour < 24)
@@ -286,7 +286,7 @@ public class Home : MonoBehaviour
 			.SetEase(Ease.InOutQuad);
 	}
 
-	private void ZombleC()
+	private void ShowZombleChoice()
 	{
 		ZombleChoiceIndex = 0;
 		ItemMapController.instance.ZombiePossibility();
@@ -311,10 +311,10 @@ public class Home : MonoBehaviour
 
 	public void ShowBlack()
 	{
-		Black.transform.SetSiblingIndex(_blackDeath);
+		Black.transform.SetSiblingIndex(_blackSiblingIndex);
 		Black.gameObject.SetActive(true);
 		Black.color = new Color(0f, 0f, 0f, 0f);
-		TweenExtensions.PlayForward(BlackTween);
+		BlackTween.PlayForward();
 		StartTime = true;
 	}
 
@@ -345,11 +345,11 @@ public class Home : MonoBehaviour
 		{
 			if (ZombleChoice)
 			{
-				int num = Day + 1;
-				BlackTween.OnComplete(ZombleC);
+				int nextDay = Day + 1;
+				BlackTween.OnComplete(ShowZombleChoice);
 				if (ZombleChoiceIndex != 0)
 				{
-					BlackText.text = (SetUpController.instance.Chinese ? ("第 " + num + " 天\n僵尸的抉择:  " + ZombleChoiceIndex) : ("The " + num + " Day\nZombie's choice:  " + ZombleChoiceIndex));
+					BlackText.text = (SetUpController.instance.Chinese ? ("第 " + nextDay + " 天\n僵尸的抉择:  " + ZombleChoiceIndex) : ("The " + nextDay + " Day\nZombie's choice:  " + ZombleChoiceIndex));
 				}
 				if (ZombleChoiceIndex == ItemMapController.instance.Possibility)
 				{
@@ -409,45 +409,45 @@ public class Home : MonoBehaviour
 					{
 						GameController.Instance.transform.GetComponent<AudioSource>().clip = HomeMuisc;
 						GameController.Instance.transform.GetComponent<AudioSource>().Play();
-						int num2 = 0;
-						int num3 = 0;
+						int giftIndex = 0;
+						int giftId = 0;
 						if (Day <= 10)
 						{
-							num2 = UnityEngine.Random.Range(0, 7);
-							num3 = GameController.Instance.Id[num2];
+							giftIndex = UnityEngine.Random.Range(0, 7);
+							giftId = GameController.Instance.Id[giftIndex];
 						}
 						else if (Day > 10 && Day <= 20)
 						{
-							num2 = UnityEngine.Random.Range(5, 14);
-							num3 = GameController.Instance.Id[num2];
+							giftIndex = UnityEngine.Random.Range(5, 14);
+							giftId = GameController.Instance.Id[giftIndex];
 						}
 						else if (Day > 20 && Day <= 30)
 						{
-							num2 = UnityEngine.Random.Range(7, 16);
-							num3 = GameController.Instance.Id[num2];
+							giftIndex = UnityEngine.Random.Range(7, 16);
+							giftId = GameController.Instance.Id[giftIndex];
 						}
 						else if (Day > 30 && Day <= 40)
 						{
-							num2 = UnityEngine.Random.Range(11, 19);
-							num3 = GameController.Instance.Id[num2];
+							giftIndex = UnityEngine.Random.Range(11, 19);
+							giftId = GameController.Instance.Id[giftIndex];
 						}
 						else if (Day > 40)
 						{
-							num2 = UnityEngine.Random.Range(14, 23);
-							num3 = GameController.Instance.Id[num2];
+							giftIndex = UnityEngine.Random.Range(14, 23);
+							giftId = GameController.Instance.Id[giftIndex];
 						}
 						admobdemo.Instacce.ShowAda();
 						if(Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork){
-							GunShop.Instance.GetItem(num3);
+							GunShop.Instance.GetItem(giftId);
 						}
-						string[] array = new string[12]
+						string[] words = new string[]
 						{
 							"睡的真舒服", "精神倍儿棒", "天气真好", "又是一天", "身体恢复了", "精力充沛", "好想出去啊", "出去找点东西吧", "还有僵尸吗", "新的一天开始了",
 							"早上好", "作者真不知道人早上起来该说些啥,所以没多少词,不要难为他,他可能是傻子"
 						};
-						int num4 = UnityEngine.Random.Range(0, array.Length);
+						int wordIndex = UnityEngine.Random.Range(0, words.Length);
 						SleepHide = true;
-						ShowSpeak(array[num4]);
+						ShowSpeak(words[wordIndex]);
 						Invoke("HideSleep", 4.9f);
 						Invoke("Hide", 5f);
 					}
@@ -455,14 +455,14 @@ public class Home : MonoBehaviour
 					{
 						GameController.Instance.transform.GetComponent<AudioSource>().clip = HomeMuisc;
 						GameController.Instance.transform.GetComponent<AudioSource>().Play();
-						string[] array2 = new string[11]
+						string[] words = new string[]
 						{
 							"I'm really comfortable", "I was very conscious", "It's a nice day", "Another day", "Day after day", "I feel energetic", "I feel like going out", "Let's go out and find something", "Are there any zombies out there", "The new day begins",
 							"Good morning"
 						};
-						int num5 = UnityEngine.Random.Range(0, array2.Length);
+						int wordIndex = UnityEngine.Random.Range(0, words.Length);
 						SleepHide = true;
-						ShowSpeak(array2[num5]);
+						ShowSpeak(words[wordIndex]);
 						Invoke("HideSleep", 4.9f);
 						Invoke("Hide", 5f);
 					}
@@ -478,12 +478,12 @@ public class Home : MonoBehaviour
 				Invoke("DesBlack", 2f);
 			}
 		}
-		if (IsOut && Second > 0f && Totalsecond > 0f && _wave > 0)
+		if (IsOut && Second > 0f && Totalsecond > 0f && _wavesLeft > 0)
 		{
 			Secondtime += Time.deltaTime;
 			if (Secondtime >= Second)
 			{
-				_wave--;
+				_wavesLeft--;
 				ItemMapController.instance.OnlyCreateZombie();
 				Secondtime = 0f;
 			}
@@ -598,7 +598,7 @@ public class Home : MonoBehaviour
 
 	private void OnTriggerStay(Collider collider)
 	{
-		if (!(collider.tag == "Player"))
+		if (collider.tag != "Player")
 		{
 			return;
 		}
@@ -703,7 +703,7 @@ public class Home : MonoBehaviour
 		{
 			ItemMapController.instance.ZombieNum = 4 + Day;
 			ItemMapController.instance.ZombieWave = 2;
-			_wave = 1;
+			_wavesLeft = 1;
 		}
 		if (Day > 7)
 		{
@@ -716,17 +716,17 @@ public class Home : MonoBehaviour
 				ItemMapController.instance.ZombieNum = 4 + Day % 7;
 			}
 			ItemMapController.instance.ZombieWave = Day / 7 + 2;
-			_wave = Day / 7 + 1;
+			_wavesLeft = Day / 7 + 1;
 		}
 		if (HourTime == 0f)
 		{
-			Totalsecond = (float)(19 - Clock) * 54f;
-			Second = Totalsecond / (float)(ItemMapController.instance.ZombieWave + 1);
+			Totalsecond = (19 - Clock) * 54f;
+			Second = Totalsecond / (ItemMapController.instance.ZombieWave + 1);
 		}
 		else
 		{
-			Totalsecond = (float)(19 - Clock - 1) * 54f + 54f - (float)Convert.ToInt32(HourTime);
-			Second = Totalsecond / (float)(ItemMapController.instance.ZombieWave + 1);
+			Totalsecond = (19 - Clock - 1) * 54f + 54f - Convert.ToInt32(HourTime);
+			Second = Totalsecond / (ItemMapController.instance.ZombieWave + 1);
 		}
 		ItemMapController.instance.CreateItem(Day);
 	}
@@ -751,13 +751,12 @@ public class Home : MonoBehaviour
 		OutTime = 0;
 		Second = 0f;
 		Totalsecond = 0f;
-		_wave = 0;
+		_wavesLeft = 0;
 	}
 
 	private void ShowShop(int probability)
 	{
-		int num = UnityEngine.Random.Range(1, 100);
-		if (num <= probability)
+		if (UnityEngine.Random.Range(1, 100) <= probability)
 		{
 			Shop.SetActive(true);
 			GunShop.Instance.UpdateGuns();
@@ -778,7 +777,7 @@ public class Home : MonoBehaviour
 	{
 		Second = 0f;
 		Totalsecond = 0f;
-		_wave = 0;
+		_wavesLeft = 0;
 		ZomNumImage.fillAmount = 0f;
 	}
 
@@ -829,7 +828,7 @@ public class Home : MonoBehaviour
 	{
 		if (ItemMapController.instance.transform.Find("Zombies(Clone)") != null)
 		{
-			UnityEngine.Object.Destroy(ItemMapController.instance.transform.Find("Zombies(Clone)").gameObject);
+			Destroy(ItemMapController.instance.transform.Find("Zombies(Clone)").gameObject);
 			ItemMapController.instance.ZombieGameObjects.Clear();
 		}
 		GoHomeTimeImage.fillAmount = 0f;
@@ -846,40 +845,40 @@ public class Home : MonoBehaviour
 			PlayerPrefs.SetFloat("PlayerBlood",PlayerInformation.instance.Blood);
 			PlayerPrefs.SetFloat("PlayerStrength",PlayerInformation.instance.Strength);
 		}else if(Clock > 20 && Clock <= 24){
-			int  SleepOneHourTime = 0;
+			int  sleptHours = 0;
 			if(Clock < 24){
-				SleepOneHourTime += 24 - Clock + 8;
-				if(PlayerInformation.instance.Blood + (100/12f)*SleepOneHourTime >= 100){
+				sleptHours += 24 - Clock + 8;
+				if(PlayerInformation.instance.Blood + (100/12f)*sleptHours >= 100){
 					PlayerInformation.instance.Blood = 100;
 					PlayerPrefs.SetFloat("PlayerBlood",PlayerInformation.instance.Blood);
 				}else{
-					PlayerInformation.instance.Blood += (100/12f)*SleepOneHourTime;
+					PlayerInformation.instance.Blood += (100/12f)*sleptHours;
 					PlayerPrefs.SetFloat("PlayerBlood",PlayerInformation.instance.Blood);
 				}
-				if(PlayerInformation.instance.Strength + (100/12f)*SleepOneHourTime >= 100){
+				if(PlayerInformation.instance.Strength + (100/12f)*sleptHours >= 100){
 					PlayerInformation.instance.Strength = 100;
 					PlayerPrefs.SetFloat("PlayerStrength",PlayerInformation.instance.Strength);
 				}else{
-					PlayerInformation.instance.Strength += (100/12f)*SleepOneHourTime;
+					PlayerInformation.instance.Strength += (100/12f)*sleptHours;
 					PlayerPrefs.SetFloat("PlayerStrength",PlayerInformation.instance.Strength);
 				}
 			}
 		}else if(Clock >= 0 && Clock < 8){
-			int  SleepOneHourTime = 0;
+			int  sleptHours = 0;
 			if(Clock < 8){
-				SleepOneHourTime += 8 - Clock;
-				if(PlayerInformation.instance.Blood + (100/12f)*SleepOneHourTime >= 100){
+				sleptHours += 8 - Clock;
+				if(PlayerInformation.instance.Blood + (100/12f)*sleptHours >= 100){
 					PlayerInformation.instance.Blood = 100;
 					PlayerPrefs.SetFloat("PlayerBlood",PlayerInformation.instance.Blood);
 				}else{
-					PlayerInformation.instance.Blood += (100/12f)*SleepOneHourTime;
+					PlayerInformation.instance.Blood += (100/12f)*sleptHours;
 					PlayerPrefs.SetFloat("PlayerBlood",PlayerInformation.instance.Blood);
 				}
-				if(PlayerInformation.instance.Strength + (100/12f)*SleepOneHourTime >= 100){
+				if(PlayerInformation.instance.Strength + (100/12f)*sleptHours >= 100){
 					PlayerInformation.instance.Strength = 100;
 					PlayerPrefs.SetFloat("PlayerStrength",PlayerInformation.instance.Strength);
 				}else{
-					PlayerInformation.instance.Strength += (100/12f)*SleepOneHourTime;
+					PlayerInformation.instance.Strength += (100/12f)*sleptHours;
 					PlayerPrefs.SetFloat("PlayerStrength",PlayerInformation.instance.Strength);
 				}
 			}

@@ -3,17 +3,17 @@ using UnityEngine;
 //说明框位置
 public class informationPos : MonoBehaviour
 {
-	private Vector3 _offsect;
+	private Vector3 _offset;
 
 	public Transform Player;
 
 	private void Start()
 	{
-		_offsect = Player.position - base.transform.position;
+		_offset = Player.position - transform.position;
 	}
 
 	private void Update()
 	{
-		base.transform.position = Player.position - _offsect;
+		transform.position = Player.position - _offset;
 	}
 }
