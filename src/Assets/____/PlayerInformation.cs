@@ -15,7 +15,7 @@ public class PlayerInformation : MonoBehaviour
     public float Strength;
     //玩家电力
     public float Power;
-    private float time;
+    private float _saveTimer;
     //玩家电力数
     public Text PowerText;
     //玩家金钱数
@@ -86,12 +86,11 @@ public class PlayerInformation : MonoBehaviour
             {
                 for (int i = 0; i < BagItems.Count; i++)
                 {
-                    string str = BagItems[i];
-                    string[] strs = str.Split(',');
-                    string[] w = strs[0].Split('m');
-                    int id = int.Parse(w[1]);
-                    int Num = int.Parse(strs[1]);
-                    MyBag.instance.SetItem(0, id, Num);
+                    string[] strs = BagItems[i].Split(',');
+                    string[] idParts = strs[0].Split('m');
+                    int id = int.Parse(idParts[1]);
+                    int count = int.Parse(strs[1]);
+                    MyBag.instance.SetItem(0, id, count);
                 }
             }
         }
@@ -109,12 +108,11 @@ public class PlayerInformation : MonoBehaviour
             {
                 for (int i = 0; i < WarehouseItems.Count; i++)
                 {
-                    string str = WarehouseItems[i];
-                    string[] strs = str.Split(',');
-                    string[] w = strs[0].Split('m');
-                    int id = int.Parse(w[1]);
-                    int Num = int.Parse(strs[1]);
-                    Warehouse.Instance.SetItem(0, id, Num);
+                    string[] strs = WarehouseItems[i].Split(',');
+                    string[] idParts = strs[0].Split('m');
+                    int id = int.Parse(idParts[1]);
+                    int count = int.Parse(strs[1]);
+                    Warehouse.Instance.SetItem(0, id, count);
                 }
             }
         }
@@ -144,7 +142,7 @@ public class PlayerInformation : MonoBehaviour
             AdCoolTime += Time.deltaTime;
             if (AdCoolTime >= AdCoolTimer)
             {
-                Ada.gameObject.SetActive(true);
+                Ada.SetActive(true);
                 AdCoolTime = 0;
                 AdCoolTimer = 0;
                 AdCool = false;
@@ -156,8 +154,8 @@ public class PlayerInformation : MonoBehaviour
     /// </summary>
     public void SaveBloodAndStrength()
     {
-        time += Time.deltaTime;
-        if (time > 1)
+        _saveTimer += Time.deltaTime;
+        if (_saveTimer > 1)
         {
             if (Home.Instance.IsOut) {
                 Home.Instance.SafeTime++;
@@ -184,7 +182,7 @@ public class PlayerInformation : MonoBehaviour
                         break;
                 }
             }
-            time = 0;
+            _saveTimer = 0;
         }
         
     }
@@ -217,23 +215,23 @@ public class PlayerInformation : MonoBehaviour
         }
         if (Player.instance.IsFlashlight) {
             PowerText.text = Convert.ToInt32(Power) + "%";
-            float f = 1;
+            float drainRate = 1;
             switch (FlashlightIndex)
             {
                 case 1:
-                    f = 1.5f;
+                    drainRate = 1.5f;
                     break;
                 case 2:
-                    f = 1.3f;
+                    drainRate = 1.3f;
                     break;
                 case 3:
-                    f = 1;
+                    drainRate = 1;
                     break;
             }
 
             if (Power > 0)
             {
-                Power = Mathf.MoveTowards(Power, 0, Time.deltaTime * f);
+                Power = Mathf.MoveTowards(Power, 0, Time.deltaTime * drainRate);
             }
             else {
                 Player.instance.StopFlashlight();
@@ -260,7 +258,6 @@ public class PlayerInformation : MonoBehaviour
     public int GetMaxBullet(int id)
     {
         //获取子弹
-        WeaponController.Weapons w = WeaponController.Instance.GetObjectInfoById(id);
         if (PlayerPrefs.HasKey("MaxBullet" + id))
         {
             return PlayerPrefs.GetInt("MaxBullet" + id);
@@ -339,7 +336,7 @@ public class PlayerInformation : MonoBehaviour
         if (PlayerPrefs.HasKey("PlayerBlood"))
         {
             Blood = PlayerPrefs.GetFloat("PlayerBlood")+0.1f;
-            BloodText.text = (Blood).ToString();
+            BloodText.text = Blood.ToString();
             TheBlood.fillAmount = Blood / 100.1f;
             TheWhiteBlood.fillAmount = TheBlood.fillAmount;
         }
@@ -411,8 +408,7 @@ public class PlayerInformation : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("Item" + id))
             {
-                string str = PlayerPrefs.GetString("Item" + id);
-                string[] strs = str.Split(',');
+                string[] strs = PlayerPrefs.GetString("Item" + id).Split(',');
                 PlayerPrefs.SetString("Item" + id, ("Item" + id) +','+(int.Parse(strs[1]) + num));
             }
             else
@@ -423,8 +419,7 @@ public class PlayerInformation : MonoBehaviour
         else {
             if (PlayerPrefs.HasKey("Item" + id))
             {
-                string str = PlayerPrefs.GetString("Item" + id);
-                string[] strs = str.Split(',');
+                string[] strs = PlayerPrefs.GetString("Item" + id).Split(',');
                 if (int.Parse(strs[1]) > -num)
                 {
                     PlayerPrefs.SetString("Item" + id, ("Item" + id) + ',' + (int.Parse(strs[1]) + num));
@@ -465,8 +460,7 @@ public class PlayerInformation : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("WarehouseItem" + id))
             {
-                string str = PlayerPrefs.GetString("WarehouseItem" + id);
-                string[] strs = str.Split(',');
+                string[] strs = PlayerPrefs.GetString("WarehouseItem" + id).Split(',');
                 PlayerPrefs.SetString("WarehouseItem" + id, ("WarehouseItem" + id) + ',' + (int.Parse(strs[1]) + num));
             }
             else
@@ -477,8 +471,7 @@ public class PlayerInformation : MonoBehaviour
         else {
             if (PlayerPrefs.HasKey("WarehouseItem" + id))
             {
-                string str = PlayerPrefs.GetString("WarehouseItem" + id);
-                string[] strs = str.Split(',');
+                string[] strs = PlayerPrefs.GetString("WarehouseItem" + id).Split(',');
                 if (int.Parse(strs[1]) > -num)
                 {
                     PlayerPrefs.SetString("WarehouseItem" + id, ("WarehouseItem" + id) + ',' + (int.Parse(strs[1]) + num));
@@ -532,8 +525,8 @@ public class PlayerInformation : MonoBehaviour
         GetAdItem(AdItemindex);
         PlayerPrefs.DeleteKey("AdTime");
         GetAdItemButton.SetActive(false);
-        Ad.gameObject.SetActive(false);
-        Ada.gameObject.SetActive(false);
+        Ad.SetActive(false);
+        Ada.SetActive(false);
         AdCoolTimer = 60;
         AdCool = true;
     }
@@ -560,9 +553,9 @@ public class PlayerInformation : MonoBehaviour
             if (PlayerPrefs.HasKey("AdTime"))
             {
                 string[] times = PlayerPrefs.GetString("AdTime").Split(',');
-                int m = int.Parse(times[0]);
-                int s = int.Parse(times[1]);
-                if (System.DateTime.Now.Minute > m || System.DateTime.Now.Second - s >= GetAdTime)
+                int adMinute = int.Parse(times[0]);
+                int adSecond = int.Parse(times[1]);
+                if (System.DateTime.Now.Minute > adMinute || System.DateTime.Now.Second - adSecond >= GetAdTime)
                 {
                     OkGetAdItem();
                 }
