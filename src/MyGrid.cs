@@ -21,19 +21,13 @@ public class MyGrid : MonoBehaviour {
 	}
 	public bool SetItem(int really,int type,int id,string  name,int num)
 	{
-		int i=-1;
-		bool panduan;
+		int emptyIndex=-1;
 		for(int s=0;s<Items.Length;s++)
 		{
 			if(Items[s].GetComponent<MyItem>().id==id)
 			{
 				Items[s].GetComponent<MyItem>().AddNum(type,num);
-				panduan=true;
 				return true;
-			}
-			else
-			{
-				panduan=false;
 			}
 		}
 	   
@@ -41,13 +35,13 @@ public class MyGrid : MonoBehaviour {
 		{
 			if(Items[j].GetComponent<MyItem>().id==0)
 			{
-				i=j;
+				emptyIndex=j;
 			}
 			
 		}
-		if(i!=-1)
+		if(emptyIndex!=-1)
 		{
-			Items[i].GetComponent<MyItem>().SetItem(really,type,id,name,num);
+			Items[emptyIndex].GetComponent<MyItem>().SetItem(really,type,id,name,num);
 			return true;
 		}
 		else

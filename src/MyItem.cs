@@ -14,7 +14,7 @@ public class MyItem : UIDragDropItem {
 	private int ItemNumDepth;
 	public bool StartChangeColor;
 	private UISprite InfoItemSprite;
-	private UILabel InfoItemDamegeText;
+	private UILabel InfoItemDamageText;
 	private UILabel InfoItemRateText;
 	private UILabel InfoItemBulletText;
 	private GameObject InfoItem;
@@ -124,7 +124,7 @@ public class MyItem : UIDragDropItem {
 	void Start () {
 		InfoItem=SetUpController.instance.transform.Find("ItemInfo").gameObject;
 		InfoItemSprite=SetUpController.instance.transform.Find("ItemInfo").Find("ItemSprite").GetComponent<UISprite>();
-		InfoItemDamegeText=SetUpController.instance.transform.Find("ItemInfo").Find("DamageText").GetComponent<UILabel>();
+		InfoItemDamageText=SetUpController.instance.transform.Find("ItemInfo").Find("DamageText").GetComponent<UILabel>();
 		InfoItemRateText=SetUpController.instance.transform.Find("ItemInfo").Find("RateText").GetComponent<UILabel>();
 		InfoItemBulletText=SetUpController.instance.transform.Find("ItemInfo").Find("BulletNumText").GetComponent<UILabel>();
 		Cells=MyBag.instance.Cells;
@@ -232,21 +232,21 @@ public class MyItem : UIDragDropItem {
 		if(id>1000&&id<8000){
 		InfoItem.SetActive(true);
 		InfoItemSprite.spriteName=ItemSprite.spriteName;
-		InfoItemDamegeText.gameObject.SetActive(true);
+		InfoItemDamageText.gameObject.SetActive(true);
 		InfoItemRateText.gameObject.SetActive(true);
 		InfoItemBulletText.gameObject.SetActive(true);
-		InfoItemDamegeText.text=SetUpController.instance.Chinese?"伤害: "+mWeapon.Damage+" /发":"Damage:"+mWeapon.Damage+" /bullet";
-		float Paikong = 1f/mWeapon.Rate2-(1f/mWeapon.Rate2)%0.01f;
+		InfoItemDamageText.text=SetUpController.instance.Chinese?"伤害: "+mWeapon.Damage+" /发":"Damage:"+mWeapon.Damage+" /bullet";
+		float shotsPerSecond = 1f/mWeapon.Rate2-(1f/mWeapon.Rate2)%0.01f;
 		if(id==6001){
-				InfoItemRateText.text=SetUpController.instance.Chinese?"射速: 每秒 "+Paikong*4f+" 发":"Speed:"+Paikong*4f+" /second";
+				InfoItemRateText.text=SetUpController.instance.Chinese?"射速: 每秒 "+shotsPerSecond*4f+" 发":"Speed:"+shotsPerSecond*4f+" /second";
 		}else{
-			InfoItemRateText.text=SetUpController.instance.Chinese?"射速: 每秒"+Paikong+" 发":"Speed:"+Paikong+" /second";
+			InfoItemRateText.text=SetUpController.instance.Chinese?"射速: 每秒"+shotsPerSecond+" 发":"Speed:"+shotsPerSecond+" /second";
 		}
 		InfoItemBulletText.text=SetUpController.instance.Chinese?"弹夹容弹量: "+mWeapon.Clip+" 发":"Ammo:"+mWeapon.Clip+" /clip";
 		}else{
 		InfoItem.SetActive(true);
 		InfoItemSprite.spriteName=ItemSprite.spriteName;
-		InfoItemDamegeText.gameObject.SetActive(false);
+		InfoItemDamageText.gameObject.SetActive(false);
 		InfoItemRateText.gameObject.SetActive(true);
 		InfoItemBulletText.gameObject.SetActive(false);
 
@@ -288,7 +288,7 @@ public class MyItem : UIDragDropItem {
 		}
 		
 			}
-		ChageDepth();
+		ChangeDepth();
 		Bg.gameObject.SetActive(true);
 		StartChangeColor=true;
 		ItemName.color=new Color(0,0,0,1);
@@ -313,7 +313,7 @@ public class MyItem : UIDragDropItem {
 		}
 
 	}
-	private void ChageDepth()
+	private void ChangeDepth()
 	{
 		ItemSprite.depth=10;
 		Bg.depth=9;

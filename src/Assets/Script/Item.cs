@@ -66,7 +66,7 @@ public class Item : MonoBehaviour
 																ItemText.text = "Get " + data.Ename + "You can't get a clip from the weapon you just picked up because your backpack is full";
 														}
 												}
-										} else if (id == 3001 || id == 3003 || id == 3004 || id == 3005 | id == 3006) {
+										} else if (id == 3001 || id == 3003 || id == 3004 || id == 3005 || id == 3006) {
 												if (!MyBag.instance.SetItem (1, 301, 1)) {
 														//进入时间计数状态
 														MyBag.instance.ItemTextStartTime = true;

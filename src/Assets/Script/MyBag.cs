@@ -25,7 +25,7 @@ public class MyBag : MonoBehaviour {
     public int UseIndex;
     public UILabel ItemText;
     public bool ItemTextStartTime;
-    private float time;
+    private float _itemTextTime;
     public AudioClip[] ItemAudio;
     private float _itemAudioTime;
     private int _itemAudioIndex=-1;
@@ -66,8 +66,8 @@ public class MyBag : MonoBehaviour {
         {
             if (ItemGridsList[i].GetComponent<MyGrid>().SetItem(really,1, SendGridInfo.Id, SendGridInfo.Name, num))
             {
-                 ManGrid.GetComponent<UIGrid>().enabled = false;
-                 ManGrid.GetComponent<UIGrid>().enabled = true;
+                 ManGrid.enabled = false;
+                 ManGrid.enabled = true;
                 return true;
             }
         }
@@ -89,36 +89,34 @@ public class MyBag : MonoBehaviour {
         {
             if (Opened)
             {
-                WeaponController.Weapons SendGridInfo = WeaponController.Instance.GetObjectInfoById(UseId);
-
                 //获取装备栏信息
                 int index = -1;
                 bool use = false;
-                bool BoolZero = true;
+                bool noEmptySlot = true;
                 bool WeaponReplica = false;
                 if (UseId > 1000 && UseId < 8000)
                 {
                     for (int i = 0; i < UseItems.Length; i++)
                     {
-                        if (BoolZero == true && UseItems[i].GetComponent<UseItem>().id == 0)
+                        if (noEmptySlot == true && UseItems[i].GetComponent<UseItem>().id == 0)
                         {
                             index = i;
-                            BoolZero = false;
+                            noEmptySlot = false;
                         }
                         if (UseId / 1000 == UseItems[i].GetComponent<UseItem>().id / 1000)
                         {
 
-                            int p = UseItems[i].GetComponent<UseItem>().id;
-                            if (p != UseId)
+                            int slotId = UseItems[i].GetComponent<UseItem>().id;
+                            if (slotId != UseId)
                             {
                                 if (UseItems[i].GetComponent<UseItem>().SetItem(UseId))
                                 {
-                                    WeaponController.Weapons GetGridInfo = WeaponController.Instance.GetObjectInfoById(p);
+                                    WeaponController.Weapons replacedWeapon = WeaponController.Instance.GetObjectInfoById(slotId);
                                     ItemTextStartTime = true;
-                                    ItemText.text = SetUpController.instance.Chinese ? "装备成功,替换了 " + GetGridInfo.Name : "You have successfully equipped this weapon and replaced the " + GetGridInfo.Ename;
+                                    ItemText.text = SetUpController.instance.Chinese ? "装备成功,替换了 " + replacedWeapon.Name : "You have successfully equipped this weapon and replaced the " + replacedWeapon.Ename;
                                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
 
-                                    if (Player.instance.id == p)
+                                    if (Player.instance.id == slotId)
                                     {
                                         Player.instance.Animator.SetInteger("WeaponType", 0);
                                         Player.instance.Animator.SetBool("Full", false);
@@ -153,19 +151,19 @@ public class MyBag : MonoBehaviour {
                             }
                         }
                     }
-                    if (index == -1 && BoolZero && !use&&!WeaponReplica)
+                    if (index == -1 && noEmptySlot && !use&&!WeaponReplica)
                     {
                         ItemTextStartTime = true;
                         ItemText.text = SetUpController.instance.Chinese ? "无法使用,装备栏已满" : "The backpacks and equipment are full, so you can't equip the weapon";
                     }
                 }
                 //武器刷新
-                WeaponController.Weapons NewWeapons = WeaponController.Instance.GetObjectInfoById(Player.instance.id);
+                WeaponController.Weapons handWeapon = WeaponController.Instance.GetObjectInfoById(Player.instance.id);
 
                 //装填子弹
                 if (Player.instance.id / 1000 == UseId / 100 && UseId > 3 && UseId <= 6)
                 {
-                    Player.instance.UpdateBullets(0, NewWeapons.Clip);
+                    Player.instance.UpdateBullets(0, handWeapon.Clip);
                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                 }
                 else
@@ -177,19 +175,19 @@ public class MyBag : MonoBehaviour {
 
                             if (Player.instance.id == 1001 || Player.instance.id == 1002 || Player.instance.id == 1005)
                             {
-                                Player.instance.UpdateBullets(0, NewWeapons.Clip);
+                                Player.instance.UpdateBullets(0, handWeapon.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                             }
                             else
                             {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     bool UseBullet = false;
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 1001:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
                                             UseBullet = true;
@@ -197,7 +195,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 1002:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
                                             UseBullet = true;
@@ -205,7 +203,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 1005:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
                                             UseBullet = true;
@@ -226,7 +224,7 @@ public class MyBag : MonoBehaviour {
 
                             if (Player.instance.id == 1003 || Player.instance.id == 1004)
                             {
-                                Player.instance.UpdateBullets(0, NewWeapons.Clip);
+                                Player.instance.UpdateBullets(0, handWeapon.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                             }
                             else
@@ -234,11 +232,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 1003:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -246,7 +244,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 1004:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -269,21 +267,21 @@ public class MyBag : MonoBehaviour {
                             {
                                 if (Player.instance.id == 3001)
                                 {
-                                    Player.instance.UpdateBullets(0, NewWeapons.Clip * 5);
+                                    Player.instance.UpdateBullets(0, handWeapon.Clip * 5);
                                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                     ItemTextStartTime = true;
                                     ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                 }
                                 else if (Player.instance.id == 3003)
                                 {
-                                    Player.instance.UpdateBullets(0, NewWeapons.Clip * 2);
+                                    Player.instance.UpdateBullets(0, handWeapon.Clip * 2);
                                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                     ItemTextStartTime = true;
                                     ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                 }
                                 else
                                 {
-                                    Player.instance.UpdateBullets(0, NewWeapons.Clip);
+                                    Player.instance.UpdateBullets(0, handWeapon.Clip);
                                     ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                     ItemTextStartTime = true;
                                     ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -294,11 +292,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 3001:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip * 5);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip * 5);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -306,7 +304,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 3003:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip * 2);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip * 2);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -314,7 +312,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 3004:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -322,7 +320,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 3005:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -330,7 +328,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 3006:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -351,7 +349,7 @@ public class MyBag : MonoBehaviour {
 
                             if (Player.instance.id == 3002 || Player.instance.id == 3007)
                             {
-                                Player.instance.UpdateBullets(0, NewWeapons.Clip);
+                                Player.instance.UpdateBullets(0, handWeapon.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -361,11 +359,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 3002:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -373,7 +371,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 3007:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -394,7 +392,7 @@ public class MyBag : MonoBehaviour {
 
                             if (Player.instance.id == 4001 || Player.instance.id == 4002|| Player.instance.id == 2001 || Player.instance.id == 2002)
                             {
-                                Player.instance.UpdateBullets(0, NewWeapons.Clip);
+                                Player.instance.UpdateBullets(0, handWeapon.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -404,11 +402,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 4001:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -416,7 +414,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 4002:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -424,7 +422,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 2001:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -432,7 +430,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 2002:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -453,7 +451,7 @@ public class MyBag : MonoBehaviour {
 
                             if (Player.instance.id == 5001 || Player.instance.id == 5002)
                             {
-                                Player.instance.UpdateBullets(0, NewWeapons.Clip);
+                                Player.instance.UpdateBullets(0, handWeapon.Clip);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -463,11 +461,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 5001:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -475,7 +473,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 5002:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -496,7 +494,7 @@ public class MyBag : MonoBehaviour {
 
                             if (Player.instance.id == 6001)
                             {
-                                Player.instance.UpdateBullets(NewWeapons.Clip, 0);
+                                Player.instance.UpdateBullets(handWeapon.Clip, 0);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -506,11 +504,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 6001:
-                                            PlayerInformation.instance.SetBackBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip);
+                                            PlayerInformation.instance.SetBackBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -530,7 +528,7 @@ public class MyBag : MonoBehaviour {
                         case 701:
                             if (Player.instance.id == 7001 || Player.instance.id == 7002 || Player.instance.id == 7004)
                             {
-                                Player.instance.UpdateBullets(0, NewWeapons.Clip*3);
+                                Player.instance.UpdateBullets(0, handWeapon.Clip*3);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
@@ -540,11 +538,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 7001:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip*3);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip*3);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -552,7 +550,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 7002:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip*3);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip*3);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -560,7 +558,7 @@ public class MyBag : MonoBehaviour {
                                             ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "Successfully added bullets";
                                             break;
                                         case 7004:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip * 3);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip * 3);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -579,7 +577,7 @@ public class MyBag : MonoBehaviour {
                         case 702:
                             if (Player.instance.id == 7003)
                             {
-                                Player.instance.UpdateBullets(0, NewWeapons.Clip*3);
+                                Player.instance.UpdateBullets(0, handWeapon.Clip*3);
                                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                 ItemTextStartTime = true;
                                 ItemText.text = SetUpController.instance.Chinese ? "成功添加子弹" : "successfully added bullets";
@@ -589,11 +587,11 @@ public class MyBag : MonoBehaviour {
                                 for (int i = 0; i < UseItems.Length; i++)
                                 {
                                     bool UseBullet = false;
-                                    WeaponController.Weapons Weapons = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
+                                    WeaponController.Weapons slotWeapon = WeaponController.Instance.GetObjectInfoById(UseItems[i].GetComponent<UseItem>().id);
                                     switch (UseItems[i].GetComponent<UseItem>().id)
                                     {
                                         case 7003:
-                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, Weapons.Clip*3);
+                                            PlayerInformation.instance.SetBackMaxBullet(UseItems[i].GetComponent<UseItem>().id, slotWeapon.Clip*3);
                                             ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                                             UseBullet = true;
                                             UseItems[i].GetComponent<UseItem>().UpdateBulletNum();
@@ -890,11 +888,11 @@ public class MyBag : MonoBehaviour {
         {
             if (UseId > 1000 && UseId < 8000)
             {
-                WeaponController.Weapons GetGridInfo = WeaponController.Instance.GetObjectInfoById(UseId);
+                WeaponController.Weapons soldWeapon = WeaponController.Instance.GetObjectInfoById(UseId);
                 ItemGridsList[UseIndex].GetComponent<MyGrid>().ClearItem(1, 1, UseId);
                 ItemTextStartTime = true;
-                ItemText.text = SetUpController.instance.Chinese ? "获得: " + GetGridInfo.Price / 8 + " 金币" : "Get: " + GetGridInfo.Price / 8 + " Gold";
-                PlayerInformation.instance.Money(GetGridInfo.Price / 8);
+                ItemText.text = SetUpController.instance.Chinese ? "获得: " + soldWeapon.Price / 8 + " 金币" : "Get: " + soldWeapon.Price / 8 + " Gold";
+                PlayerInformation.instance.Money(soldWeapon.Price / 8);
             }
             else
             {
@@ -938,11 +936,11 @@ public class MyBag : MonoBehaviour {
         if (ItemTextStartTime)
         {
             ItemText.color = new Color(1, 1, 1, 1);
-            time += Time.deltaTime;
-            if (time > 3)
+            _itemTextTime += Time.deltaTime;
+            if (_itemTextTime > 3)
             {
                 DOTween.To(() => ItemText.color, x => ItemText.color = x, new Color(1, 1, 1, 0f), 1);
-                time = 0;
+                _itemTextTime = 0;
                 ItemTextStartTime = false;
             }
         }
@@ -986,7 +984,7 @@ public class MyBag : MonoBehaviour {
     {
         Home.Instance.Hour += 3;
         int index=Random.Range(0, ItemMapController.instance.Items.Length);
-        int Id = ItemMapController.instance.Items[index].GetComponent<Item>().id;
+        int itemId = ItemMapController.instance.Items[index].GetComponent<Item>().id;
         PlayerInformation.instance.Strength = 100.1f;
         PlayerInformation.instance.Blood = 100.1f;
         Player.instance.StartAiMBotCool = false;
@@ -995,7 +993,7 @@ public class MyBag : MonoBehaviour {
         Player.instance.AiMBotTimer.gameObject.SetActive(false);
         Player.instance.AiMBotCooling.gameObject.SetActive(false);
         Player.instance.AiMBotCoolintTime = 0;
-        if (SetItem(1,  Id, 1))
+        if (SetItem(1,  itemId, 1))
         {
             PlayerPrefs.SetInt("NullItem", 0);
             print("成功");
