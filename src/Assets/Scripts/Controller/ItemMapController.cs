@@ -95,9 +95,9 @@ public class ItemMapController : MonoBehaviour
 		}
 		
 		var num = 0;
-		var index = 0;
-		string ItemType = string.Empty;
-		var CanNew = false;
+		var itemId = 0;
+		string itemType = string.Empty;
+		var randomEachItem = false;
 
 		if (ItemsGameObjects.Count > 0)
 		{
@@ -136,64 +136,64 @@ public class ItemMapController : MonoBehaviour
 				{
 					case 0:
 						num = 5;
-						index = 1001;
+						itemId = 1001;
 						break;
 					case 1:
 						num = 5;
-						index = 1002;
+						itemId = 1002;
 						break;
 					case 2:
 						num = 11;
-						index = 101;
+						itemId = 101;
 						break;
 					case 3:
 						num = 11;
-						index = 806;
+						itemId = 806;
 						break;
 					case 4:
 						num = 11;
-						index = 905;
+						itemId = 905;
 						break;
 					case 5:
 						num = 7;
-						index = 801;
+						itemId = 801;
 						break;
 				}
 
-				int z = 0;
-				var can = true;
+				int prefabIndex = 0;
+				var findPrefab = true;
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								can = false;
+								prefabIndex = k;
+								findPrefab = false;
 								break;
 							}
 						}
 
 					}
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-                        zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+                        zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
                     }
 
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -203,110 +203,110 @@ public class ItemMapController : MonoBehaviour
 		{
 			for (int j = 0; j < 7; j++)
 			{
-				int z = 0;
-				var can = true;
-				CanNew = false;
-				ItemType = string.Empty;
+				int prefabIndex = 0;
+				var findPrefab = true;
+				randomEachItem = false;
+				itemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 5;
-						ItemType = "手枪";
+						itemType = "手枪";
 						break;
 					case 1:
 						num = 10;
-						ItemType = "手枪弹夹";
+						itemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 5;
-						index = 401;
-						ItemType = string.Empty;
+						itemId = 401;
+						itemType = string.Empty;
 						break;
 					case 3:
 						num = 5;
-						ItemType = "AB手电筒";
+						itemType = "AB手电筒";
 						break;
 					case 4:
 						num = 9;
-						index = 806;
-						ItemType = string.Empty;
+						itemId = 806;
+						itemType = string.Empty;
 						break;
 					case 5:
 						num = 8;
-						index = 905;
-						ItemType = string.Empty;
+						itemId = 905;
+						itemType = string.Empty;
 						break;
 					case 6:
 						num = 8;
-						index = 901;
-						ItemType = string.Empty;
+						itemId = 901;
+						itemType = string.Empty;
 						break;
 				}
 
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
+							switch (itemType)
 							{
 								case "手枪":
-									index = Random.Range(1001, 1006);
-									CanNew = true;
+									itemId = Random.Range(1001, 1006);
+									randomEachItem = true;
 									break;
 								case "手枪弹夹":
-									index = Random.Range(101, 103);
-									CanNew = true;
+									itemId = Random.Range(101, 103);
+									randomEachItem = true;
 									break;
 								case "AB手电筒":
-									index = Random.Range(801, 803);
-									CanNew = true;
+									itemId = Random.Range(801, 803);
+									randomEachItem = true;
 									break;
 								default:
-									CanNew = false;
+									randomEachItem = false;
 									break;
 							}
 
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								if (!CanNew)
+								prefabIndex = k;
+								if (!randomEachItem)
 								{
-									can = false;
+									findPrefab = false;
 								}
 
 								break;
 							}
 						}
 					}
-                    if (z == 0 && index != 1003)
+                    if (prefabIndex == 0 && itemId != 1003)
                     {
                         for (int k = 0; k < Items.Length; k++)
                         {
-                            if (Items[k].GetComponent<Item>().id == index)
+                            if (Items[k].GetComponent<Item>().id == itemId)
                             {
-                                z = k;
+                                prefabIndex = k;
                                 break;
                             }
                         }
                     }
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
 					}
 
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -316,82 +316,82 @@ public class ItemMapController : MonoBehaviour
 		{
 			for (int j = 0; j < 8; j++)
 			{
-				int z = 0;
-				var can = true;
-				CanNew = false;
-				ItemType = string.Empty;
+				int prefabIndex = 0;
+				var findPrefab = true;
+				randomEachItem = false;
+				itemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 5;
-						ItemType = "手枪";
+						itemType = "手枪";
 						break;
 					case 1:
 						num = 5;
-						ItemType = "手枪弹夹";
+						itemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 5;
-						ItemType = "冲锋枪";
+						itemType = "冲锋枪";
 						break;
 					case 3:
 						num = 10;
-						index = 401;
-						ItemType = string.Empty;
+						itemId = 401;
+						itemType = string.Empty;
 						break;
 					case 4:
 						num = 5;
-						index = 301;
-						ItemType = string.Empty;
+						itemId = 301;
+						itemType = string.Empty;
 						break;
 					case 5:
 						num = 8;
-						index = 806;
-						ItemType = string.Empty;
+						itemId = 806;
+						itemType = string.Empty;
 						break;
 					case 6:
 						num = 6;
-						index = 905;
-						ItemType = string.Empty;
+						itemId = 905;
+						itemType = string.Empty;
 						break;
 					case 7:
 						num = 6;
-						index = 901;
-						ItemType = string.Empty;
+						itemId = 901;
+						itemType = string.Empty;
 						break;
 				}
 
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
+							switch (itemType)
 							{
 								case "手枪":
-									index = Random.Range(1001, 1006);
-									CanNew = true;
+									itemId = Random.Range(1001, 1006);
+									randomEachItem = true;
 									break;
 								case "手枪弹夹":
-									index = Random.Range(101, 103);
-									CanNew = true;
+									itemId = Random.Range(101, 103);
+									randomEachItem = true;
 									break;
 								case "冲锋枪":
-									index = Random.Range(2001, 2003);
-									CanNew = true;
+									itemId = Random.Range(2001, 2003);
+									randomEachItem = true;
 									break;
 								default:
-									CanNew = false;
+									randomEachItem = false;
 									break;
 							}
 
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								if (!CanNew)
+								prefabIndex = k;
+								if (!randomEachItem)
 								{
-									can = false;
+									findPrefab = false;
 								}
 
 								break;
@@ -399,33 +399,33 @@ public class ItemMapController : MonoBehaviour
 						}
 					}
 
-					if (z == 0 && index != 1003)
+					if (prefabIndex == 0 && itemId != 1003)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
+								prefabIndex = k;
 								break;
 							}
 						}
 					}
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
                     }
 
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -434,104 +434,104 @@ public class ItemMapController : MonoBehaviour
 		{
 			for (int j = 0; j < 10; j++)
 			{
-				int z = 0;
-				var can = true;
-				CanNew = false;
-				ItemType = string.Empty;
+				int prefabIndex = 0;
+				var findPrefab = true;
+				randomEachItem = false;
+				itemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 2;
-						ItemType = "手枪";
+						itemType = "手枪";
 						break;
 					case 1:
 						num = 5;
-						ItemType = "手枪弹夹";
+						itemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 3;
-						ItemType = "冲锋枪";
+						itemType = "冲锋枪";
 						break;
 					case 3:
 						num = 5;
-						index = 401;
-						ItemType = string.Empty;
+						itemId = 401;
+						itemType = string.Empty;
 						break;
 					case 4:
 						num = 5;
-						ItemType = "散弹枪";
+						itemType = "散弹枪";
 						break;
 					case 5:
 						num = 10;
-						index = 301;
-						ItemType = string.Empty;
+						itemId = 301;
+						itemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						ItemType = "ABC手电筒";
+						itemType = "ABC手电筒";
 						break;
 					case 7:
 						num = 7;
-						ItemType = "大小电池";
+						itemType = "大小电池";
 						break;
                     case 8:
                         num = 4;
-                        index = 905;
-                        ItemType = string.Empty;
+                        itemId = 905;
+                        itemType = string.Empty;
                         break;
 					case 9:
 						num = 4;
-						ItemType = "AB罐头";
+						itemType = "AB罐头";
 						break;
 				}
 
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
+							switch (itemType)
 							{
 								case "手枪":
-									index = Random.Range(1001, 1006);
-									CanNew = true;
+									itemId = Random.Range(1001, 1006);
+									randomEachItem = true;
 									break;
 								case "手枪弹夹":
-									index = Random.Range(101, 103);
-									CanNew = true;
+									itemId = Random.Range(101, 103);
+									randomEachItem = true;
 									break;
 								case "冲锋枪":
-									index = Random.Range(2001, 2003);
-									CanNew = true;
+									itemId = Random.Range(2001, 2003);
+									randomEachItem = true;
 									break;
 								case "散弹枪":
-									index = Random.Range(3001, 3008);
-									CanNew = true;
+									itemId = Random.Range(3001, 3008);
+									randomEachItem = true;
 									break;
 								case "ABC手电筒":
-									index = Random.Range(801, 804);
-									CanNew = true;
+									itemId = Random.Range(801, 804);
+									randomEachItem = true;
 									break;
 								case "大小电池":
-									index = Random.Range(806, 808);
-									CanNew = true;
+									itemId = Random.Range(806, 808);
+									randomEachItem = true;
 									break;
 								case "AB罐头":
-									index = Random.Range(901, 903);
-									CanNew = true;
+									itemId = Random.Range(901, 903);
+									randomEachItem = true;
 									break;
 								default:
-									CanNew = false;
+									randomEachItem = false;
 									break;
 							}
 
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								if (!CanNew)
+								prefabIndex = k;
+								if (!randomEachItem)
 								{
-									can = false;
+									findPrefab = false;
 								}
 
 								break;
@@ -539,35 +539,35 @@ public class ItemMapController : MonoBehaviour
 						}
 					}
 
-					if (z == 0 && index != 1003)
+					if (prefabIndex == 0 && itemId != 1003)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
+								prefabIndex = k;
 								break;
 							}
 						}
 					}
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 
 					
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
                     }
 
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -576,146 +576,146 @@ public class ItemMapController : MonoBehaviour
 		{
 			for (int j = 0; j < 11; j++)
 			{
-				int z = 0;
-				var can = true;
-				CanNew = false;
-				ItemType = string.Empty;
+				int prefabIndex = 0;
+				var findPrefab = true;
+				randomEachItem = false;
+				itemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 2;
-						ItemType = "手枪";
+						itemType = "手枪";
 						break;
 					case 1:
 						num = 2;
-						ItemType = "手枪弹夹";
+						itemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 3;
-						ItemType = "冲锋枪";
+						itemType = "冲锋枪";
 						break;
 					case 3:
 						num = 10;
-						index = 401;
-						ItemType = string.Empty;
+						itemId = 401;
+						itemType = string.Empty;
 						break;
 					case 4:
 						num = 5;
-						ItemType = "散弹枪";
+						itemType = "散弹枪";
 						break;
 					case 5:
 						num = 5;
-						index = 301;
-						ItemType = string.Empty;
+						itemId = 301;
+						itemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						ItemType = "步枪";
+						itemType = "步枪";
 						break;
 					case 7:
 						num = 6;
-						ItemType = "大小电池";
+						itemType = "大小电池";
 						break;
 					case 8:
 						num = 5;
-						ItemType = "AB饮料";
+						itemType = "AB饮料";
 						break;
 					case 9:
 						num = 5;
-						ItemType = "AB罐头";
+						itemType = "AB罐头";
 						break;
 					case 10:
 						num = 2;
-						index = 501;
-						ItemType = string.Empty;
+						itemId = 501;
+						itemType = string.Empty;
 						break;
 				}
 
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
+							switch (itemType)
 							{
 								case "手枪":
-									index = Random.Range(1001, 1006);
-									CanNew = true;
+									itemId = Random.Range(1001, 1006);
+									randomEachItem = true;
 									break;
 								case "手枪弹夹":
-									index = Random.Range(101, 103);
-									CanNew = true;
+									itemId = Random.Range(101, 103);
+									randomEachItem = true;
 									break;
 								case "冲锋枪":
-									index = Random.Range(2001, 2003);
-									CanNew = true;
+									itemId = Random.Range(2001, 2003);
+									randomEachItem = true;
 									break;
 								case "散弹枪":
-									index = Random.Range(3001, 3008);
-									CanNew = true;
+									itemId = Random.Range(3001, 3008);
+									randomEachItem = true;
 									break;
 								case "步枪":
-									index = Random.Range(4001, 4003);
-									CanNew = true;
+									itemId = Random.Range(4001, 4003);
+									randomEachItem = true;
 									break;
 								case "大小电池":
-									index = Random.Range(806, 808);
-									CanNew = true;
+									itemId = Random.Range(806, 808);
+									randomEachItem = true;
 									break;
 								case "AB罐头":
-									index = Random.Range(901, 903);
-									CanNew = true;
+									itemId = Random.Range(901, 903);
+									randomEachItem = true;
 									break;
 								case "AB饮料":
-									index = Random.Range(905, 907);
-									CanNew = true;
+									itemId = Random.Range(905, 907);
+									randomEachItem = true;
 									break;
 								default:
-									CanNew = false;
+									randomEachItem = false;
 									break;
 							}
 
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								if (!CanNew)
+								prefabIndex = k;
+								if (!randomEachItem)
 								{
-									can = false;
+									findPrefab = false;
 								}
 
 								break;
 							}
 						}
 					}
-                    if (z == 0 && index != 1003)
+                    if (prefabIndex == 0 && itemId != 1003)
                     {
                         for (int k = 0; k < Items.Length; k++)
                         {
-                            if (Items[k].GetComponent<Item>().id == index)
+                            if (Items[k].GetComponent<Item>().id == itemId)
                             {
-                                z = k;
+                                prefabIndex = k;
                                 break;
                             }
                         }
                     }
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
                     }
 
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -724,133 +724,133 @@ public class ItemMapController : MonoBehaviour
 		{
 			for (int j = 0; j < 14; j++)
 			{
-				int z = 0;
-				var can = true;
-				CanNew = false;
-				ItemType = string.Empty;
+				int prefabIndex = 0;
+				var findPrefab = true;
+				randomEachItem = false;
+				itemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 1;
-						ItemType = "手枪";
+						itemType = "手枪";
 						break;
 					case 1:
 						num = 1;
-						ItemType = "手枪弹夹";
+						itemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 2;
-						ItemType = "冲锋枪";
+						itemType = "冲锋枪";
 						break;
 					case 3:
 						num = 7;
-						index = 401;
-						ItemType = string.Empty;
+						itemId = 401;
+						itemType = string.Empty;
 						break;
 					case 4:
 						num = 2;
-						ItemType = "散弹枪";
+						itemType = "散弹枪";
 						break;
 					case 5:
 						num = 2;
-						index = 301;
-						ItemType = string.Empty;
+						itemId = 301;
+						itemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						ItemType = "步枪";
+						itemType = "步枪";
 						break;
 					case 7:
 						num = 5;
-						ItemType = "狙击枪";
+						itemType = "狙击枪";
 						break;
 					case 8:
 						num = 10;
-						index = 501;
-						ItemType = string.Empty;
+						itemId = 501;
+						itemType = string.Empty;
 						break;
 					case 9:
 						num = 5;
-						index = 601;
-						ItemType = string.Empty;
+						itemId = 601;
+						itemType = string.Empty;
 						break;
 					case 10:
 						num = 3;
-						ItemType = "ABC手电筒";
+						itemType = "ABC手电筒";
 						break;
 					case 11:
 						num = 3;
-						ItemType = "大小电池";
+						itemType = "大小电池";
 						break;
 					case 12:
 						num = 2;
-						ItemType = "ABC罐头";
+						itemType = "ABC罐头";
 						break;
 					case 13:
 						num = 2;
-						ItemType = "AB饮料";
+						itemType = "AB饮料";
 						break;
 				}
 
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
+							switch (itemType)
 							{
 								case "手枪":
-									index = Random.Range(1001, 1006);
-									CanNew = true;
+									itemId = Random.Range(1001, 1006);
+									randomEachItem = true;
 									break;
 								case "手枪弹夹":
-									index = Random.Range(101, 103);
-									CanNew = true;
+									itemId = Random.Range(101, 103);
+									randomEachItem = true;
 									break;
 								case "冲锋枪":
-									index = Random.Range(2001, 2003);
-									CanNew = true;
+									itemId = Random.Range(2001, 2003);
+									randomEachItem = true;
 									break;
 								case "散弹枪":
-									index = Random.Range(3001, 3008);
-									CanNew = true;
+									itemId = Random.Range(3001, 3008);
+									randomEachItem = true;
 									break;
 								case "步枪":
-									index = Random.Range(4001, 4003);
-									CanNew = true;
+									itemId = Random.Range(4001, 4003);
+									randomEachItem = true;
 									break;
 								case "狙击枪":
-									index = Random.Range(5001, 5003);
-									CanNew = true;
+									itemId = Random.Range(5001, 5003);
+									randomEachItem = true;
 									break;
 								case "ABC手电筒":
-									index = Random.Range(801, 804);
-									CanNew = true;
+									itemId = Random.Range(801, 804);
+									randomEachItem = true;
 									break;
 								case "大小电池":
-									index = Random.Range(806, 808);
-									CanNew = true;
+									itemId = Random.Range(806, 808);
+									randomEachItem = true;
 									break;
 								case "ABC罐头":
-									index = Random.Range(901, 904);
-									CanNew = true;
+									itemId = Random.Range(901, 904);
+									randomEachItem = true;
 									break;
 								case "AB饮料":
-									index = Random.Range(905, 907);
-									CanNew = true;
+									itemId = Random.Range(905, 907);
+									randomEachItem = true;
 									break;
 								default:
-									CanNew = false;
+									randomEachItem = false;
 									break;
 							}
 
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								if (!CanNew)
+								prefabIndex = k;
+								if (!randomEachItem)
 								{
-									can = false;
+									findPrefab = false;
 								}
 
 								break;
@@ -858,33 +858,33 @@ public class ItemMapController : MonoBehaviour
 						}
 					}
 
-					if (z == 0 && index != 1003)
+					if (prefabIndex == 0 && itemId != 1003)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
+								prefabIndex = k;
 								break;
 							}
 						}
 					}
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
                     }
 
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -894,135 +894,135 @@ public class ItemMapController : MonoBehaviour
 		{
 			for (int j = 0; j < 15; j++)
 			{
-				int z = 0;
-				var can = true;
-				CanNew = false;
-				ItemType = string.Empty;
+				int prefabIndex = 0;
+				var findPrefab = true;
+				randomEachItem = false;
+				itemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 1;
-						ItemType = "手枪";
+						itemType = "手枪";
 						break;
 					case 1:
 						num = 1;
-						ItemType = "手枪弹夹";
+						itemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 2;
-						ItemType = "冲锋枪";
+						itemType = "冲锋枪";
 						break;
 					case 3:
 						num = 7;
-						index = 401;
-						ItemType = string.Empty;
+						itemId = 401;
+						itemType = string.Empty;
 						break;
 					case 4:
 						num = 2;
-						ItemType = "散弹枪";
+						itemType = "散弹枪";
 						break;
 					case 5:
 						num = 2;
-						index = 301;
-						ItemType = string.Empty;
+						itemId = 301;
+						itemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						ItemType = "步枪";
+						itemType = "步枪";
 						break;
 					case 7:
 						num = 2;
-						ItemType = "狙击枪";
+						itemType = "狙击枪";
 						break;
 					case 8:
 						num = 3;
-						index = 501;
-						ItemType = string.Empty;
+						itemId = 501;
+						itemType = string.Empty;
 						break;
 					case 9:
 						num = 5;
-						index = 6001;
-						ItemType = string.Empty;
+						itemId = 6001;
+						itemType = string.Empty;
 						break;
 					case 10:
 						num = 10;
-						index = 601;
-						ItemType = string.Empty;
+						itemId = 601;
+						itemType = string.Empty;
 						break;
 					case 11:
 						num = 5;
-						index = 701;
-						ItemType = string.Empty;
+						itemId = 701;
+						itemType = string.Empty;
 						break;
 					case 12:
 						num = 2;
-						ItemType = "大小电池";
+						itemType = "大小电池";
 						break;
 					case 13:
 						num = 2;
-						ItemType = "ABC罐头";
+						itemType = "ABC罐头";
 						break;
 					case 14:
 						num = 1;
-						ItemType = "AB饮料";
+						itemType = "AB饮料";
 						break;
 				}
 
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
+							switch (itemType)
 							{
 								case "手枪":
-									index = Random.Range(1001, 1006);
-									CanNew = true;
+									itemId = Random.Range(1001, 1006);
+									randomEachItem = true;
 									break;
 								case "手枪弹夹":
-									index = Random.Range(101, 103);
-									CanNew = true;
+									itemId = Random.Range(101, 103);
+									randomEachItem = true;
 									break;
 								case "冲锋枪":
-									index = Random.Range(2001, 2003);
-									CanNew = true;
+									itemId = Random.Range(2001, 2003);
+									randomEachItem = true;
 									break;
 								case "散弹枪":
-									index = Random.Range(3001, 3008);
-									CanNew = true;
+									itemId = Random.Range(3001, 3008);
+									randomEachItem = true;
 									break;
 								case "步枪":
-									index = Random.Range(4001, 4003);
-									CanNew = true;
+									itemId = Random.Range(4001, 4003);
+									randomEachItem = true;
 									break;
 								case "狙击枪":
-									index = Random.Range(5001, 5003);
-									CanNew = true;
+									itemId = Random.Range(5001, 5003);
+									randomEachItem = true;
 									break;
 								case "大小电池":
-									index = Random.Range(806, 808);
-									CanNew = true;
+									itemId = Random.Range(806, 808);
+									randomEachItem = true;
 									break;
 								case "ABC罐头":
-									index = Random.Range(901, 904);
-									CanNew = true;
+									itemId = Random.Range(901, 904);
+									randomEachItem = true;
 									break;
 								case "AB饮料":
-									index = Random.Range(905, 907);
-									CanNew = true;
+									itemId = Random.Range(905, 907);
+									randomEachItem = true;
 									break;
 								default:
-									CanNew = false;
+									randomEachItem = false;
 									break;
 							}
 
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								if (!CanNew)
+								prefabIndex = k;
+								if (!randomEachItem)
 								{
-									can = false;
+									findPrefab = false;
 								}
 
 								break;
@@ -1030,34 +1030,34 @@ public class ItemMapController : MonoBehaviour
 						}
 					}
 
-					if (z == 0 && index != 1003)
+					if (prefabIndex == 0 && itemId != 1003)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
+								prefabIndex = k;
 								break;
 							}
 						}
 					}
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
                     }
 
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -1067,185 +1067,185 @@ public class ItemMapController : MonoBehaviour
 		{
 			for (int j = 0; j < 17; j++)
 			{
-				int z = 0;
-				var can = true;
-				CanNew = false;
-				ItemType = string.Empty;
+				int prefabIndex = 0;
+				var findPrefab = true;
+				randomEachItem = false;
+				itemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 1;
-						ItemType = "手枪";
-						CanNew = true;
+						itemType = "手枪";
+						randomEachItem = true;
 						break;
 					case 1:
 						num = 1;
-						ItemType = "手枪弹夹";
+						itemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 2;
-						ItemType = "冲锋枪";
+						itemType = "冲锋枪";
 						break;
 					case 3:
 						num = 10;
-						index = 401;
-						ItemType = string.Empty;
+						itemId = 401;
+						itemType = string.Empty;
 						break;
 					case 4:
 						num = 2;
-						ItemType = "散弹枪";
+						itemType = "散弹枪";
 						break;
 					case 5:
 						num = 2;
-						index = 301;
-						ItemType = string.Empty;
+						itemId = 301;
+						itemType = string.Empty;
 						break;
 					case 6:
 						num = 2;
-						ItemType = "步枪";
+						itemType = "步枪";
 						break;
 					case 7:
 						num = 2;
-						ItemType = "狙击枪";
+						itemType = "狙击枪";
 						break;
 					case 8:
 						num = 5;
-						ItemType = "火箭筒";
+						itemType = "火箭筒";
 						break;
 					case 9:
 						num = 2;
-						index = 501;
-						ItemType = string.Empty;
+						itemId = 501;
+						itemType = string.Empty;
 						break;
 					case 10:
 						num = 2;
-						index = 6001;
-						ItemType = string.Empty;
+						itemId = 6001;
+						itemType = string.Empty;
 						break;
 					case 11:
 						num = 2;
-						index = 601;
-						ItemType = string.Empty;
+						itemId = 601;
+						itemType = string.Empty;
 						break;
 					case 12:
 						num = 10;
-						index = 701;
-						ItemType = string.Empty;
+						itemId = 701;
+						itemType = string.Empty;
 						break;
 					case 13:
 						num = 1;
-						ItemType = "ABC手电筒";
+						itemType = "ABC手电筒";
 						break;
 					case 14:
 						num = 2;
-						ItemType = "大小电池";
+						itemType = "大小电池";
 						break;
 					case 15:
 						num = 2;
-						ItemType = "ABCD罐头";
+						itemType = "ABCD罐头";
 						break;
 					case 16:
 						num = 2;
-						ItemType = "AB饮料";
+						itemType = "AB饮料";
 						break;
 				}
 
 				for (int i = 0; i < num; i++)
 				{
-					if (can)
+					if (findPrefab)
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
+							switch (itemType)
 							{
 								case "手枪":
-									index = Random.Range(1001, 1006);
-									CanNew = true;
+									itemId = Random.Range(1001, 1006);
+									randomEachItem = true;
 									break;
 								case "手枪弹夹":
-									index = Random.Range(101, 103);
-									CanNew = true;
+									itemId = Random.Range(101, 103);
+									randomEachItem = true;
 									break;
 								case "冲锋枪":
-									index = Random.Range(2001, 2003);
-									CanNew = true;
+									itemId = Random.Range(2001, 2003);
+									randomEachItem = true;
 									break;
 								case "散弹枪":
-									index = Random.Range(3001, 3008);
-									CanNew = true;
+									itemId = Random.Range(3001, 3008);
+									randomEachItem = true;
 									break;
 								case "步枪":
-									index = Random.Range(4001, 4003);
-									CanNew = true;
+									itemId = Random.Range(4001, 4003);
+									randomEachItem = true;
 									break;
 								case "狙击枪":
-									index = Random.Range(5001, 5003);
-									CanNew = true;
+									itemId = Random.Range(5001, 5003);
+									randomEachItem = true;
 									break;
 								case "大小电池":
-									index = Random.Range(806, 808);
-									CanNew = true;
+									itemId = Random.Range(806, 808);
+									randomEachItem = true;
 									break;
 								case "ABCD罐头":
-									index = Random.Range(901, 905);
-									CanNew = true;
+									itemId = Random.Range(901, 905);
+									randomEachItem = true;
 									break;
 								case "AB饮料":
-									index = Random.Range(905, 907);
-									CanNew = true;
+									itemId = Random.Range(905, 907);
+									randomEachItem = true;
 									break;
 								case "ABC手电筒":
-									index = Random.Range(801, 804);
-									CanNew = true;
+									itemId = Random.Range(801, 804);
+									randomEachItem = true;
 									break;
 								case "火箭筒":
-									index = Random.Range(7001, 7005);
-									CanNew = true;
+									itemId = Random.Range(7001, 7005);
+									randomEachItem = true;
 									break;
 								default:
-									CanNew = false;
+									randomEachItem = false;
 									break;
 							}
 
-							if (Items[k].GetComponent<Item>().id == index)
+							if (Items[k].GetComponent<Item>().id == itemId)
 							{
-								z = k;
-								if (!CanNew)
+								prefabIndex = k;
+								if (!randomEachItem)
 								{
-									can = false;
+									findPrefab = false;
 								}
 
 								break;
 							}
 						}
 					}
-                    if (z == 0 && index != 1003)
+                    if (prefabIndex == 0 && itemId != 1003)
                     {
                         for (int k = 0; k < Items.Length; k++)
                         {
-                            if (Items[k].GetComponent<Item>().id == index)
+                            if (Items[k].GetComponent<Item>().id == itemId)
                             {
-                                z = k;
+                                prefabIndex = k;
                                 break;
                             }
                         }
                     }
 
-					var a = Random.Range(0, MapItems.Count);
+					var pointIndex = Random.Range(0, MapItems.Count);
 					if (ZombieNum>0)
 					{
-						GameObject zombie = Instantiate(ZombiePrefab,MapItems[a].position,Quaternion.identity);
+						GameObject zombie = Instantiate(ZombiePrefab,MapItems[pointIndex].position,Quaternion.identity);
 						zombie.transform.parent = transform.Find("Zombies(Clone)");
-						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[a].name;
+						zombie.GetComponent<ZombieMoveAi>().PointName = MapItems[pointIndex].name;
 						ZombieNum--;
 						ZombieGameObjects.Add(zombie);
                     }
 					
-					var item = Instantiate(Items[z], MapItems[a].position, Quaternion.identity);
+					var item = Instantiate(Items[prefabIndex], MapItems[pointIndex].position, Quaternion.identity);
 					ItemsGameObjects.Add(item);
-					item.transform.parent = MapItems[a];
-					MapItems2.Add(MapItems[a]);
-					MapItems.Remove(MapItems[a]);
+					item.transform.parent = MapItems[pointIndex];
+					MapItems2.Add(MapItems[pointIndex]);
+					MapItems.Remove(MapItems[pointIndex]);
 				}
 			}
 		}
@@ -1257,12 +1257,12 @@ public class ItemMapController : MonoBehaviour
 		{
 			if (ZombieGameObjects.Count < 11)
 			{
-				var a = UnityEngine.Random.Range(0, MapItems2.Count);
+				var pointIndex = UnityEngine.Random.Range(0, MapItems2.Count);
 				
 
-				var zombie = Instantiate(ZombiePrefab, MapItems2[a].position, Quaternion.identity);
+				var zombie = Instantiate(ZombiePrefab, MapItems2[pointIndex].position, Quaternion.identity);
 				zombie.transform.parent = transform.Find("Zombies(Clone)");
-				zombie.GetComponent<ZombieMoveAi>().PointName = MapItems2[a].name;
+				zombie.GetComponent<ZombieMoveAi>().PointName = MapItems2[pointIndex].name;
 				ZombieGameObjects.Add(zombie);
 				
 			}
@@ -1275,7 +1275,7 @@ public class ItemMapController : MonoBehaviour
 	}
 
 	//产生指定僵尸
-	public void CreateAppointZombie(int skinIndex,float blood,float nowBlood,Vector3 size,float attackRamge,float attackDamage,bool bugplayer,bool isbug)
+	public void CreateAppointZombie(int skinIndex,float blood,float nowBlood,Vector3 size,float attackRange,float attackDamage,bool bugPlayer,bool isBug)
 	{
 		int index = 0;
 		do
@@ -1287,13 +1287,13 @@ public class ItemMapController : MonoBehaviour
 		ZombieGameObjects.Add(zombie);
 		zombie.transform.parent = transform.Find("Zombies(Clone)");
 		zombie.GetComponent<ZombieMoveAi>().PointName = GameController.Instance.ZombelPos[index].name;
-		zombie.GetComponent<ZombieMoveAi>().AttackRange = attackRamge;
+		zombie.GetComponent<ZombieMoveAi>().AttackRange = attackRange;
 		zombie.GetComponent<ZombieMoveAi>().AttackDamage = attackDamage;
 		zombie.GetComponent<Zombie>().SkinIndex = skinIndex;
 		zombie.GetComponent<Zombie>().Blood = blood;
 		zombie.GetComponent<Zombie>().NowBlood = nowBlood;
-		zombie.GetComponent<ZombieMoveAi>().BugPlayer = bugplayer;
-		zombie.GetComponent<ZombieMoveAi>().IsBug = isbug;
+		zombie.GetComponent<ZombieMoveAi>().BugPlayer = bugPlayer;
+		zombie.GetComponent<ZombieMoveAi>().IsBug = isBug;
 		zombie.transform.localScale = size;
 	}
 
