@@ -2,15 +2,15 @@ using UnityEngine;
 
 public class MapCamera : MonoBehaviour {
 
-    Vector3 offect;
+    Vector3 offset;
     public Transform Player;
 	// Use this for initialization
 	void Start () {
-        offect = transform.position - Player.position;
+        offset = transform.position - Player.position;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        transform.position = Player.position + offect;
+        transform.position = Player.position + offset;
 	}
 }

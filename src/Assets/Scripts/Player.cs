@@ -11,7 +11,7 @@ public class Player : MonoBehaviour
 	public Image FireMask;
 	public Image RunButton;
 	public Button ReloadButton;
-	private bool _toFullFire = true;
+	private bool _fireStopped = true;
 	private CharacterController _characterController;
 	public GameObject Rpg;
 	private bool _startTime;
@@ -20,7 +20,7 @@ public class Player : MonoBehaviour
 	private float StrengthTime;
 	private bool _startChangeKnifeTime;
 	private float _changeKnifeTime;
-	private bool _createBullet;
+	private bool _bulletCreated;
 	public bool IsFlashlight;
 	public bool IsFire;
 	public bool IsReload;
@@ -73,10 +73,10 @@ public class Player : MonoBehaviour
 	    if (StartAiMBot&&AimNum<0)
 	    {
 			AiMBotTimer.gameObject.SetActive(true);
-		    float a = (float) Math.Round(30 - AiMBotTime,1);
+		    float secondsLeft = (float) Math.Round(30 - AiMBotTime,1);
 		    AiMBotTimer.gameObject.SetActive(true);
-		    Mathf.Clamp(a, 0, 30);
-		    AiMBotTimer.text = a + "s";
+		    Mathf.Clamp(secondsLeft, 0, 30);
+		    AiMBotTimer.text = secondsLeft + "s";
 		    AiMBotTime += Time.deltaTime;
 		    AiMBotTimer.gameObject.SetActive(true);
 		    if (AiMBotTime >= 30)
@@ -125,7 +125,7 @@ public class Player : MonoBehaviour
 			    {
 				    GameObject obj = ItemMapController.instance.ZombieGameObjects[i];
 				    if (Vector3.Distance(transform.position, obj.transform.position) < 300 &&
-				        obj.GetComponent<ZombieMoveAi>().Target == transform.transform)
+				        obj.GetComponent<ZombieMoveAi>().Target == transform)
 				    {
 
 					    if (!ZombleList.Contains(obj.transform))
@@ -416,8 +416,7 @@ public class Player : MonoBehaviour
 		    GameController.Instance.ShowGun(NowId);
 		    BulletNum = PlayerInformation.instance.GetBullet(id);
 		    BulletMaxNum = PlayerInformation.instance.GetMaxBullet(id);
-		    var w = WeaponController.Instance.GetObjectInfoById(id);
-		    Damaged = w.Damage;
+		    Damaged = WeaponController.Instance.GetObjectInfoById(id).Damage;
 	    }
 
 	    if (NowId != id&&id>8000)
@@ -474,9 +473,9 @@ public class Player : MonoBehaviour
 		    {
 			    if (BulletNum <= 0 && BulletMaxNum <= 0|| IsReload&&id<7000 || IsFireDown==false)
 			    {	
-				    Quaternion citSrc = transform.rotation;
+				    Quaternion fromRotation = transform.rotation;
 				    transform.rotation = Quaternion.LookRotation(new Vector3(-position.x, 0, -position.y));
-				    transform.rotation = Quaternion.Slerp(citSrc, transform.rotation,
+				    transform.rotation = Quaternion.Slerp(fromRotation, transform.rotation,
 					    Time.deltaTime * 20 * SetUpController.instance.MoveSlider.value);
 
 			    }
@@ -585,8 +584,8 @@ public class Player : MonoBehaviour
 			    Animator.SetBool("Full",false);
 			    Animator.SetBool("Shoot",false);
 			    Animator.SetBool("Reload",false);
-			    _createBullet = false;
-			    _toFullFire = false;
+			    _bulletCreated = false;
+			    _fireStopped = false;
 			    _time = 0;
 			    
 		    }
@@ -604,7 +603,7 @@ public class Player : MonoBehaviour
 	    if (id < 8000)
 	    {
 		    IsFireDown = true;
-		    Quaternion citSrc1 = transform.rotation;
+		    Quaternion fromRotation = transform.rotation;
 		    if (id < 7000&&BulletNum>0)
 		    {
 			    FireAngle = id <= 1005?0:43;
@@ -617,7 +616,7 @@ public class Player : MonoBehaviour
 			    {
 				    transform.rotation = Quaternion.LookRotation(new Vector3(-position.x, 0, -position.y)) * Quaternion.Euler(0, FireAngle, 0);
 			    }
-			    transform.rotation = Quaternion.Slerp(citSrc1, transform.rotation,Time.deltaTime * 30 * SetUpController.instance.FireSlider.value);
+			    transform.rotation = Quaternion.Slerp(fromRotation, transform.rotation,Time.deltaTime * 30 * SetUpController.instance.FireSlider.value);
 
 		    }
 		    else if(id>7000&&BulletNum>0||id>7000&&BulletMaxNum>0)
@@ -632,7 +631,7 @@ public class Player : MonoBehaviour
 				    transform.rotation = Quaternion.LookRotation(new Vector3(-position.x, 0, -position.y)) * Quaternion.Euler(0, 43, 0);
 			    }
                 
-			    transform.rotation = Quaternion.Slerp(citSrc1, transform.rotation,Time.deltaTime * 30 * SetUpController.instance.FireSlider.value);
+			    transform.rotation = Quaternion.Slerp(fromRotation, transform.rotation,Time.deltaTime * 30 * SetUpController.instance.FireSlider.value);
 		    }
 		    else
 		    {
@@ -681,11 +680,11 @@ public class Player : MonoBehaviour
     }
     public void SetBullet(int id, int num)//存储子弹数量
     {
-	    PlayerPrefs.SetInt("Bullet"+ id.ToString(), num);
+	    PlayerPrefs.SetInt("Bullet"+ id, num);
     }
     public void SetMaxBullet(int id, int num)//存储子弹数量
     {
-	    PlayerPrefs.SetInt("MaxBullet"+ id.ToString(), num);
+	    PlayerPrefs.SetInt("MaxBullet"+ id, num);
     }
     void SaveBullet()//保存数量
     {
@@ -697,11 +696,11 @@ public class Player : MonoBehaviour
     }
     void HandGun()
     {
-	    if (_toFullFire == false&&BulletNum>0)
+	    if (_fireStopped == false&&BulletNum>0)
 	    {
-		    GameController.Instance.GetGun(id).transform.localPosition = new Vector3(
-			    GameController.Instance.GetGun(id).transform.localPosition.x, -0.096f,
-			    GameController.Instance.GetGun(id).transform.localPosition.z);
+		    GameController.Instance.GetGun(id).localPosition = new Vector3(
+			    GameController.Instance.GetGun(id).localPosition.x, -0.096f,
+			    GameController.Instance.GetGun(id).localPosition.z);
 		    var w = WeaponController.Instance.GetObjectInfoById(id);
 		    Rate = w.Rate1;
 		    Rate2 = w.Rate2;
@@ -723,7 +722,7 @@ public class Player : MonoBehaviour
 		    Animator.SetBool("Reload", false);
 		    if (_time > Rate2)
 		    {
-			    _createBullet = false;
+			    _bulletCreated = false;
 			    _time = 0;
 		    }
 
@@ -732,9 +731,9 @@ public class Player : MonoBehaviour
 
     public void HandFire()
     {
-	    if (_createBullet == false&&BulletNum>0)
+	    if (_bulletCreated == false&&BulletNum>0)
 	    {
-		    _createBullet = true;
+		    _bulletCreated = true;
 		    Animator.speed = 0.56f / Rate2;
 		    GameController.Instance.Light1.SetActive(true);
 		    GameObject obj = Instantiate(GameController.Instance.GetBullet(id).gameObject,
@@ -755,7 +754,7 @@ public class Player : MonoBehaviour
     }
     void SubGun()
     {
-	    if (_toFullFire == false&&BulletNum>0)
+	    if (_fireStopped == false&&BulletNum>0)
 	    {
 		    var w = WeaponController.Instance.GetObjectInfoById(id);
 		    Rate = w.Rate1;
@@ -795,22 +794,22 @@ public class Player : MonoBehaviour
 			    Animator.speed =1.15f;
 			    break;
 	    }
-	    if (_createBullet == false&&BulletNum>0)
+	    if (_bulletCreated == false&&BulletNum>0)
 	    {
-		    _createBullet = true;
+		    _bulletCreated = true;
 
 		    GameController.Instance.Light1.SetActive(true);
 		    Instantiate(GameController.Instance.GetBullet(id).gameObject,
 			    GameController.Instance.BulletPos1.position, GameController.Instance.BulletPos1.rotation);
 		    UpdateBullets(-1, 0);
 
-		    _createBullet = false;
+		    _bulletCreated = false;
 		    _time = 0;
 	    }
     }
     void ShotGun()
     {
-	    if (_toFullFire == false&&BulletNum>0)
+	    if (_fireStopped == false&&BulletNum>0)
 	    {
 		    var w = WeaponController.Instance.GetObjectInfoById(id);
 		    Rate = w.Rate1;
@@ -866,7 +865,7 @@ public class Player : MonoBehaviour
 			    Animator.SetBool("Full", false);
 			    Animator.SetBool("Shoot", false);
 			    Animator.SetBool("Reload", false);
-			    _createBullet = false;
+			    _bulletCreated = false;
 			    _time = 0;
 		    }
 	    }
@@ -874,9 +873,9 @@ public class Player : MonoBehaviour
 
     public void ShotFirea()
     {
-	    if (_createBullet == false&&BulletNum>0)
+	    if (_bulletCreated == false&&BulletNum>0)
 	    {
-		    _createBullet = true;
+		    _bulletCreated = true;
 
 
 		    if (id == 3001||id==3003)
@@ -910,7 +909,7 @@ public class Player : MonoBehaviour
     }
     void Rifle()
     {
-	    if (_toFullFire == false)
+	    if (_fireStopped == false)
 	    {
 		    var w = WeaponController.Instance.GetObjectInfoById(id);
 		    Rate = w.Rate1;
@@ -947,22 +946,22 @@ public class Player : MonoBehaviour
 			    Animator.speed =0.8f;
 			    break;
 	    }
-	    if (_createBullet == false && BulletNum > 0)
+	    if (_bulletCreated == false && BulletNum > 0)
 	    {
-		    _createBullet = true;
+		    _bulletCreated = true;
 
 		    GameController.Instance.Light1.SetActive(true);
 		    Instantiate(GameController.Instance.GetBullet(id).gameObject,
 			    GameController.Instance.BulletPos1.position, GameController.Instance.BulletPos1.rotation);
 		    UpdateBullets(-1, 0);
-		    _createBullet = false;
+		    _bulletCreated = false;
 		    _time = 0;
 	    }
     }
 
     void Awm()
     {
-	    if (_toFullFire == false && BulletNum > 0)
+	    if (_fireStopped == false && BulletNum > 0)
 	    {
 		    var w = WeaponController.Instance.GetObjectInfoById(id);
 		    Rate = w.Rate1;
@@ -991,17 +990,17 @@ public class Player : MonoBehaviour
 			    Animator.SetBool("Full", false);
 			    Animator.SetBool("Shoot", false);
 			    Animator.SetBool("Reload", false);
-			    _createBullet = false;
+			    _bulletCreated = false;
 			    _time = 0;
 		    }
 	    }
     }
     public void AwpFire()
     {
-	    if (_createBullet == false&&BulletNum>0)
+	    if (_bulletCreated == false&&BulletNum>0)
 	    {
 		    GameController.Instance.Light1.SetActive(true);
-		    _createBullet = true;
+		    _bulletCreated = true;
 		    GameObject obj = Instantiate(GameController.Instance.GetBullet(id).gameObject,
 			    GameController.Instance.BulletPos1.position, GameController.Instance.BulletPos1.rotation);
 		    UpdateBullets(-1, 0);
@@ -1011,7 +1010,7 @@ public class Player : MonoBehaviour
     }
     void MiniGun()
     {
-	    if (_toFullFire == false && BulletNum > 0)
+	    if (_fireStopped == false && BulletNum > 0)
 	    {
 		    var w = WeaponController.Instance.GetObjectInfoById(id);
 		    Rate = w.Rate1 / 4;
@@ -1056,9 +1055,9 @@ public class Player : MonoBehaviour
 
     public void MiniFire()
     {
-	    if (_createBullet == false&&BulletNum>0)
+	    if (_bulletCreated == false&&BulletNum>0)
 	    {
-		    _createBullet = true;
+		    _bulletCreated = true;
 		    switch (_miniGunIndex)
 		    {
 			    case 0:
@@ -1086,14 +1085,14 @@ public class Player : MonoBehaviour
 		    _miniGunIndex++;
 		    _miniGunIndex = _miniGunIndex % 4;
 		    UpdateBullets(-1, 0);
-		    _createBullet = false;
+		    _bulletCreated = false;
 		    _time = 0;
 	    }
     }
 
     void Bazooka()
     { 
-	    if (_toFullFire == false)
+	    if (_fireStopped == false)
 	    {
 		    var w = WeaponController.Instance.GetObjectInfoById(id);
 		    Rate = w.Rate1;
@@ -1115,7 +1114,7 @@ public class Player : MonoBehaviour
 
 		    if (_time > Rate2)
 		    {
-			    _createBullet = false;
+			    _bulletCreated = false;
 			    _time = 0;
 		    }
 	    }
@@ -1123,9 +1122,9 @@ public class Player : MonoBehaviour
     public void BazookaFire()
     {
 	    var w = WeaponController.Instance.GetObjectInfoById(id);
-	    if (_createBullet == false&&BulletNum>0)
+	    if (_bulletCreated == false&&BulletNum>0)
 	    {
-		    _createBullet = true;
+		    _bulletCreated = true;
 
 		    if (id == 7003)
 		    {
@@ -1155,8 +1154,8 @@ public class Player : MonoBehaviour
 			    ReloadButton.interactable = false;
 			    _time = 0;
 			    IsFire = false;
-			    _toFullFire = true;
-			    _createBullet = true;
+			    _fireStopped = true;
+			    _bulletCreated = true;
 			    IsReload = true;
 			    if (Animator.GetFloat("Speed")>0)
 			    {
@@ -1198,9 +1197,9 @@ public class Player : MonoBehaviour
 	    Animator.SetBool("Reload", false);
 	    _targetTime = 0.5f;
 	    _startTime = true;
-	    GameController.Instance.GetGun(id).transform.localPosition = new Vector3(
-		    GameController.Instance.GetGun(id).transform.localPosition.x, -0.096f,
-		    GameController.Instance.GetGun(id).transform.localPosition.z);
+	    GameController.Instance.GetGun(id).localPosition = new Vector3(
+		    GameController.Instance.GetGun(id).localPosition.x, -0.096f,
+		    GameController.Instance.GetGun(id).localPosition.z);
 	    IsReload = false;
     }
     public void CloseLight()
@@ -1256,8 +1255,8 @@ public class Player : MonoBehaviour
 			    PlayerInformation.instance.SetMaxBullet(id, instance.BulletMaxNum);
 		    }
 		    CloseLight();
-		    _toFullFire = true;
-		    _createBullet = true;
+		    _fireStopped = true;
+		    _bulletCreated = true;
 		    if (id == 6001)
 		    {
 			    Animator.SetInteger("WeaponType", GetWeaponType(id));
@@ -1296,8 +1295,7 @@ public class Player : MonoBehaviour
 
     public int GetWeaponType(int id)//获取武器的type
     {
-	    var w = WeaponController.Instance.GetObjectInfoById(id);
-	    return w.WeaponType;
+	    return WeaponController.Instance.GetObjectInfoById(id).WeaponType;
     }
     public void AnimatorOne()
     {
@@ -1330,9 +1328,9 @@ public class Player : MonoBehaviour
 	    }
     }
 
-    public bool IsNoToChange(string str)
+    public bool IsNoToChange(string weaponKind)
     {
-	    if (str=="刀")
+	    if (weaponKind=="刀")
 	    {
 		    if (IsReload||IsFireDown||IsFire||SetUpController.instance.Set||PlayerInformation.instance.IsSaving)
 		    {
@@ -1413,10 +1411,10 @@ public class Player : MonoBehaviour
 		    Flashlights[i].SetActive(false);
 	    }
     }
-    public void UpdateBullets(int b,int m)
+    public void UpdateBullets(int bulletChange,int maxBulletChange)
     {
-	    BulletNum += b;
-	    BulletMaxNum += m;
+	    BulletNum += bulletChange;
+	    BulletMaxNum += maxBulletChange;
 	    SaveBullet();
     }
 }
