@@ -52,7 +52,7 @@ public class GunShop : MonoBehaviour
         {
             GunShopa = true;
             Home.Instance.PlayerSpeakText.text = SetUpController.instance.Chinese ? "要买点什么吗?" : "Do I need to buy anything?";
-            Home.Instance.Information.localScale = new Vector3(1, 1, 1);
+            Home.Instance.Information.localScale = Vector3.one;
             if (SetUpController.instance.Set == false)
                 Home.Instance.PlayerSpeakButton.SetActive(true);
         }
@@ -80,13 +80,13 @@ public class GunShop : MonoBehaviour
         for (int i = 0; i < Guns.Length; i++)
         {
             Guns[i].transform.parent.Find("Buy").gameObject.SetActive(true);
-            var num = Random.Range(0, list.Count);
-            var gun = WeaponController.Instance.GetObjectInfoById(list[num]);
+            var index = Random.Range(0, list.Count);
+            var gun = WeaponController.Instance.GetObjectInfoById(list[index]);
             Guns[i].spriteName = gun.Name;
             Guns[i].transform.parent.Find("Price").GetComponent<UILabel>().text = gun.Price.ToString();
-            Guns[i].transform.parent.Find("Price").GetComponent<UILabel>().transform.GetChild(0).name = list[num].ToString();
+            Guns[i].transform.parent.Find("Price").GetChild(0).name = list[index].ToString();
             Guns[i].transform.parent.Find("Name").GetComponent<UILabel>().text = SetUpController.instance.Chinese ? gun.Name : gun.Ename;
-            list.Remove(list[num]);
+            list.Remove(list[index]);
         }
         SetUpController.instance.GetGunShop = true;
     }
@@ -100,37 +100,37 @@ public class GunShop : MonoBehaviour
             MyBag.instance.ItemText.text = SetUpController.instance.Chinese ? "获得 " + item.Name : "Get " + item.Ename;
             if (SetUpController.instance.SoundSlider.value > 0.05f)
                 AudioSource.PlayClipAtPoint(MyBag.instance.ItemAudio[3], GameController.Instance.transform.position, SetUpController.instance.SoundSlider.value);
-            int a = 1;
+            int clips = 1;
             if (id != 6001)
             {
                 if (id != 3001 && id != 3003 && id < 7000 && id != 5001 && id != 5002 && id > 1000)
-                    a = 3;
+                    clips = 3;
                 if (id > 7000)
                 {
-                    a = 10;
+                    clips = 10;
                 }
                 switch (id)
                 {
                     case 3001:
-                        a = 10;
+                        clips = 10;
                         break;
                     case 3002:
-                        a = 10;
+                        clips = 10;
                         break;
                     case 5001:
-                        a = 2;
+                        clips = 2;
                         break;
                     case 5002:
-                        a = 2;
+                        clips = 2;
                         break;
                 }
                 if (PlayerPrefs.HasKey("Bullet" + id))
                 {
-                    PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * a + PlayerPrefs.GetInt("Bullet" + id));
+                    PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * clips + PlayerPrefs.GetInt("Bullet" + id));
                 }
                 else
                 {
-                    PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * a);
+                    PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * clips);
                 }
                 PlayerInformation.instance.SetBullet(id, item.Clip);
             }
@@ -154,9 +154,9 @@ public class GunShop : MonoBehaviour
         }
     }
 
-    public void Buy(GameObject i)
+    public void Buy(GameObject price)
     {
-        var id = int.Parse(i.transform.GetChild(0).name);
+        var id = int.Parse(price.transform.GetChild(0).name);
         var item = WeaponController.Instance.GetObjectInfoById(id);
         if (Mathf.Abs(item.Price) <= PlayerPrefs.GetInt("Money"))
         {
@@ -167,37 +167,37 @@ public class GunShop : MonoBehaviour
                 if (SetUpController.instance.SoundSlider.value > 0.05f)
                     AudioSource.PlayClipAtPoint(MyBag.instance.ItemAudio[3], GameController.Instance.transform.position, SetUpController.instance.SoundSlider.value);
                 PlayerInformation.instance.Money(-Mathf.Abs(item.Price));
-                int a = 1;
+                int clips = 1;
                 if (id != 6001)
                 {
                     if (id != 3001 && id != 3003 && id < 7000 && id != 5001 && id != 5002 && id > 1000)
-                        a = 3;
+                        clips = 3;
                     if (id > 7000)
                     {
-                        a = 10;
+                        clips = 10;
                     }
                     switch (id)
                     {
                         case 3001:
-                            a = 10;
+                            clips = 10;
                             break;
                         case 3002:
-                            a = 10;
+                            clips = 10;
                             break;
                         case 5001:
-                            a = 2;
+                            clips = 2;
                             break;
                         case 5002:
-                            a = 2;
+                            clips = 2;
                             break;
                     }
                     if (PlayerPrefs.HasKey("Bullet" + id))
                     {
-                        PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * a + PlayerPrefs.GetInt("Bullet" + id));
+                        PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * clips + PlayerPrefs.GetInt("Bullet" + id));
                     }
                     else
                     {
-                        PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * a);
+                        PlayerInformation.instance.SetMaxBullet(id, PlayerInformation.instance.GetMaxBullet(id) + item.Clip * clips);
                     }
                     PlayerInformation.instance.SetBullet(id, item.Clip);
                 }
@@ -215,14 +215,14 @@ public class GunShop : MonoBehaviour
                 }
                 if (id > 1000)
                 {
-                    i.transform.parent.Find("Buy").gameObject.SetActive(false);
+                    price.transform.parent.Find("Buy").gameObject.SetActive(false);
                 }
                 else
                 {
                     num++;
                     if (num >= 5)
                     {
-                        i.transform.parent.Find("Buy").gameObject.SetActive(false);
+                        price.transform.parent.Find("Buy").gameObject.SetActive(false);
                     }
                 }
                 PlayerPrefs.SetInt("NullItem", 0);

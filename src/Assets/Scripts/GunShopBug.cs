@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class GunShopBug : MonoBehaviour
 {
-    private BoxCollider _boxCollider;
+    private BoxCollider _parentBoxCollider;
     private BoxCollider _thisBoxCollider;
-    private Vector3 c, s;
+    private Vector3 _center, _size;
     // Use this for initialization
     void Start()
     {
-        _boxCollider = transform.parent.GetComponent<BoxCollider>();
+        _parentBoxCollider = transform.parent.GetComponent<BoxCollider>();
         _thisBoxCollider = GetComponent<BoxCollider>();
-        c = _thisBoxCollider.center;
-        s = _thisBoxCollider.size;
+        _center = _thisBoxCollider.center;
+        _size = _thisBoxCollider.size;
     }
 
     // Update is called once per frame
@@ -23,9 +23,9 @@ public class GunShopBug : MonoBehaviour
     {
         if (collider.tag == "Player")
         {
-            _boxCollider.isTrigger = true;
-            _thisBoxCollider.center = new Vector3((float)0.04872589, (float)2.435395, (float)2.435395);
-            _thisBoxCollider.size = new Vector3((float)6.090763, (float)3.493701, (float)11.23171);
+            _parentBoxCollider.isTrigger = true;
+            _thisBoxCollider.center = new Vector3(0.04872589f, 2.435395f, 2.435395f);
+            _thisBoxCollider.size = new Vector3(6.090763f, 3.493701f, 11.23171f);
         }
 
 
@@ -35,9 +35,9 @@ public class GunShopBug : MonoBehaviour
     {
         if (collider.tag == "Player")
         {
-            _thisBoxCollider.center = c;
-            _thisBoxCollider.size = s;
-            _boxCollider.isTrigger = false;
+            _thisBoxCollider.center = _center;
+            _thisBoxCollider.size = _size;
+            _parentBoxCollider.isTrigger = false;
         }
     }
 }

@@ -429,7 +429,7 @@ public class SetUpController : MonoBehaviour
             {
                 GunShop.Instance.TweenPosition.PlayForward();
             }
-            DayAndTime.transform.localScale = new Vector3(1f, 1f, 1f);
+            DayAndTime.transform.localScale = Vector3.one;
             for (int i = 0; i < ControllerUI.Length; i++)
             {
                 ControllerUI[i].SetActive(true);
@@ -669,7 +669,7 @@ public class SetUpController : MonoBehaviour
                 }
                 if (MyBag.instance.Opened)
                 {
-                    if (instance.Chinese)
+                    if (Chinese)
                     {
                         Warehouse.UseButton.text = "使用";
                         Warehouse.DiscardButton.text = "放仓库";
