@@ -114,7 +114,7 @@ public class ZombieMoveAi : MonoBehaviour
 
     public void OnPathComplete(Path p)
     {
-        int i = 0;
+        int nearerCount = 0;
         if (!p.error)
         {
             CurrentWaypoint = 0;
@@ -122,16 +122,16 @@ public class ZombieMoveAi : MonoBehaviour
 
             if (Target == Player)
             {
-                for (int l = 0; l < Path.vectorPath.Count - 1; l++)
+                for (int k = 0; k < Path.vectorPath.Count - 1; k++)
                 {
                     if (Vector3.Distance(transform.position,
-                            new Vector3(Path.vectorPath[l].x, transform.position.y, Path.vectorPath[l].z)) <
+                            new Vector3(Path.vectorPath[k].x, transform.position.y, Path.vectorPath[k].z)) <
                         Vector3.Distance(transform.position, Player.position))
                     {
-                        i++;
-                        if (i > 1)
+                        nearerCount++;
+                        if (nearerCount > 1)
                         {
-                            CurrentWaypoint = l;
+                            CurrentWaypoint = k;
                             break;
                         }
                     }
