@@ -96,7 +96,7 @@ public class ItemMapController : MonoBehaviour
 		
 		var num = 0;
 		var itemId = 0;
-		string itemType = string.Empty;
+		string ItemType = string.Empty;
 		var randomEachItem = false;
 
 		if (ItemsGameObjects.Count > 0)
@@ -206,40 +206,40 @@ public class ItemMapController : MonoBehaviour
 				int prefabIndex = 0;
 				var findPrefab = true;
 				randomEachItem = false;
-				itemType = string.Empty;
+				ItemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 5;
-						itemType = "手枪";
+						ItemType = "手枪";
 						break;
 					case 1:
 						num = 10;
-						itemType = "手枪弹夹";
+						ItemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 5;
 						itemId = 401;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 3:
 						num = 5;
-						itemType = "AB手电筒";
+						ItemType = "AB手电筒";
 						break;
 					case 4:
 						num = 9;
 						itemId = 806;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 5:
 						num = 8;
 						itemId = 905;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 6:
 						num = 8;
 						itemId = 901;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 				}
 
@@ -249,7 +249,7 @@ public class ItemMapController : MonoBehaviour
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (itemType)
+							switch (ItemType)
 							{
 								case "手枪":
 									itemId = Random.Range(1001, 1006);
@@ -319,45 +319,45 @@ public class ItemMapController : MonoBehaviour
 				int prefabIndex = 0;
 				var findPrefab = true;
 				randomEachItem = false;
-				itemType = string.Empty;
+				ItemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 5;
-						itemType = "手枪";
+						ItemType = "手枪";
 						break;
 					case 1:
 						num = 5;
-						itemType = "手枪弹夹";
+						ItemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 5;
-						itemType = "冲锋枪";
+						ItemType = "冲锋枪";
 						break;
 					case 3:
 						num = 10;
 						itemId = 401;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 4:
 						num = 5;
 						itemId = 301;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 5:
 						num = 8;
 						itemId = 806;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 6:
 						num = 6;
 						itemId = 905;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 7:
 						num = 6;
 						itemId = 901;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 				}
 
@@ -367,7 +367,7 @@ public class ItemMapController : MonoBehaviour
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (itemType)
+							switch (ItemType)
 							{
 								case "手枪":
 									itemId = Random.Range(1001, 1006);
@@ -437,51 +437,51 @@ public class ItemMapController : MonoBehaviour
 				int prefabIndex = 0;
 				var findPrefab = true;
 				randomEachItem = false;
-				itemType = string.Empty;
+				ItemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 2;
-						itemType = "手枪";
+						ItemType = "手枪";
 						break;
 					case 1:
 						num = 5;
-						itemType = "手枪弹夹";
+						ItemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 3;
-						itemType = "冲锋枪";
+						ItemType = "冲锋枪";
 						break;
 					case 3:
 						num = 5;
 						itemId = 401;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 4:
 						num = 5;
-						itemType = "散弹枪";
+						ItemType = "散弹枪";
 						break;
 					case 5:
 						num = 10;
 						itemId = 301;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						itemType = "ABC手电筒";
+						ItemType = "ABC手电筒";
 						break;
 					case 7:
 						num = 7;
-						itemType = "大小电池";
+						ItemType = "大小电池";
 						break;
                     case 8:
                         num = 4;
                         itemId = 905;
-                        itemType = string.Empty;
+                        ItemType = string.Empty;
                         break;
 					case 9:
 						num = 4;
-						itemType = "AB罐头";
+						ItemType = "AB罐头";
 						break;
 				}
 
@@ -491,7 +491,7 @@ public class ItemMapController : MonoBehaviour
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (itemType)
+							switch (ItemType)
 							{
 								case "手枪":
 									itemId = Random.Range(1001, 1006);
@@ -579,55 +579,55 @@ public class ItemMapController : MonoBehaviour
 				int prefabIndex = 0;
 				var findPrefab = true;
 				randomEachItem = false;
-				itemType = string.Empty;
+				ItemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 2;
-						itemType = "手枪";
+						ItemType = "手枪";
 						break;
 					case 1:
 						num = 2;
-						itemType = "手枪弹夹";
+						ItemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 3;
-						itemType = "冲锋枪";
+						ItemType = "冲锋枪";
 						break;
 					case 3:
 						num = 10;
 						itemId = 401;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 4:
 						num = 5;
-						itemType = "散弹枪";
+						ItemType = "散弹枪";
 						break;
 					case 5:
 						num = 5;
 						itemId = 301;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						itemType = "步枪";
+						ItemType = "步枪";
 						break;
 					case 7:
 						num = 6;
-						itemType = "大小电池";
+						ItemType = "大小电池";
 						break;
 					case 8:
 						num = 5;
-						itemType = "AB饮料";
+						ItemType = "AB饮料";
 						break;
 					case 9:
 						num = 5;
-						itemType = "AB罐头";
+						ItemType = "AB罐头";
 						break;
 					case 10:
 						num = 2;
 						itemId = 501;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 				}
 
@@ -637,7 +637,7 @@ public class ItemMapController : MonoBehaviour
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (itemType)
+							switch (ItemType)
 							{
 								case "手枪":
 									itemId = Random.Range(1001, 1006);
@@ -727,68 +727,68 @@ public class ItemMapController : MonoBehaviour
 				int prefabIndex = 0;
 				var findPrefab = true;
 				randomEachItem = false;
-				itemType = string.Empty;
+				ItemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 1;
-						itemType = "手枪";
+						ItemType = "手枪";
 						break;
 					case 1:
 						num = 1;
-						itemType = "手枪弹夹";
+						ItemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 2;
-						itemType = "冲锋枪";
+						ItemType = "冲锋枪";
 						break;
 					case 3:
 						num = 7;
 						itemId = 401;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 4:
 						num = 2;
-						itemType = "散弹枪";
+						ItemType = "散弹枪";
 						break;
 					case 5:
 						num = 2;
 						itemId = 301;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						itemType = "步枪";
+						ItemType = "步枪";
 						break;
 					case 7:
 						num = 5;
-						itemType = "狙击枪";
+						ItemType = "狙击枪";
 						break;
 					case 8:
 						num = 10;
 						itemId = 501;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 9:
 						num = 5;
 						itemId = 601;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 10:
 						num = 3;
-						itemType = "ABC手电筒";
+						ItemType = "ABC手电筒";
 						break;
 					case 11:
 						num = 3;
-						itemType = "大小电池";
+						ItemType = "大小电池";
 						break;
 					case 12:
 						num = 2;
-						itemType = "ABC罐头";
+						ItemType = "ABC罐头";
 						break;
 					case 13:
 						num = 2;
-						itemType = "AB饮料";
+						ItemType = "AB饮料";
 						break;
 				}
 
@@ -798,7 +798,7 @@ public class ItemMapController : MonoBehaviour
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (itemType)
+							switch (ItemType)
 							{
 								case "手枪":
 									itemId = Random.Range(1001, 1006);
@@ -897,74 +897,74 @@ public class ItemMapController : MonoBehaviour
 				int prefabIndex = 0;
 				var findPrefab = true;
 				randomEachItem = false;
-				itemType = string.Empty;
+				ItemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 1;
-						itemType = "手枪";
+						ItemType = "手枪";
 						break;
 					case 1:
 						num = 1;
-						itemType = "手枪弹夹";
+						ItemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 2;
-						itemType = "冲锋枪";
+						ItemType = "冲锋枪";
 						break;
 					case 3:
 						num = 7;
 						itemId = 401;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 4:
 						num = 2;
-						itemType = "散弹枪";
+						ItemType = "散弹枪";
 						break;
 					case 5:
 						num = 2;
 						itemId = 301;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 6:
 						num = 5;
-						itemType = "步枪";
+						ItemType = "步枪";
 						break;
 					case 7:
 						num = 2;
-						itemType = "狙击枪";
+						ItemType = "狙击枪";
 						break;
 					case 8:
 						num = 3;
 						itemId = 501;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 9:
 						num = 5;
 						itemId = 6001;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 10:
 						num = 10;
 						itemId = 601;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 11:
 						num = 5;
 						itemId = 701;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 12:
 						num = 2;
-						itemType = "大小电池";
+						ItemType = "大小电池";
 						break;
 					case 13:
 						num = 2;
-						itemType = "ABC罐头";
+						ItemType = "ABC罐头";
 						break;
 					case 14:
 						num = 1;
-						itemType = "AB饮料";
+						ItemType = "AB饮料";
 						break;
 				}
 
@@ -974,7 +974,7 @@ public class ItemMapController : MonoBehaviour
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (itemType)
+							switch (ItemType)
 							{
 								case "手枪":
 									itemId = Random.Range(1001, 1006);
@@ -1070,83 +1070,83 @@ public class ItemMapController : MonoBehaviour
 				int prefabIndex = 0;
 				var findPrefab = true;
 				randomEachItem = false;
-				itemType = string.Empty;
+				ItemType = string.Empty;
 				switch (j)
 				{
 					case 0:
 						num = 1;
-						itemType = "手枪";
+						ItemType = "手枪";
 						randomEachItem = true;
 						break;
 					case 1:
 						num = 1;
-						itemType = "手枪弹夹";
+						ItemType = "手枪弹夹";
 						break;
 					case 2:
 						num = 2;
-						itemType = "冲锋枪";
+						ItemType = "冲锋枪";
 						break;
 					case 3:
 						num = 10;
 						itemId = 401;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 4:
 						num = 2;
-						itemType = "散弹枪";
+						ItemType = "散弹枪";
 						break;
 					case 5:
 						num = 2;
 						itemId = 301;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 6:
 						num = 2;
-						itemType = "步枪";
+						ItemType = "步枪";
 						break;
 					case 7:
 						num = 2;
-						itemType = "狙击枪";
+						ItemType = "狙击枪";
 						break;
 					case 8:
 						num = 5;
-						itemType = "火箭筒";
+						ItemType = "火箭筒";
 						break;
 					case 9:
 						num = 2;
 						itemId = 501;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 10:
 						num = 2;
 						itemId = 6001;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 11:
 						num = 2;
 						itemId = 601;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 12:
 						num = 10;
 						itemId = 701;
-						itemType = string.Empty;
+						ItemType = string.Empty;
 						break;
 					case 13:
 						num = 1;
-						itemType = "ABC手电筒";
+						ItemType = "ABC手电筒";
 						break;
 					case 14:
 						num = 2;
-						itemType = "大小电池";
+						ItemType = "大小电池";
 						break;
 					case 15:
 						num = 2;
-						itemType = "ABCD罐头";
+						ItemType = "ABCD罐头";
 						break;
 					case 16:
 						num = 2;
-						itemType = "AB饮料";
+						ItemType = "AB饮料";
 						break;
 				}
 
@@ -1156,7 +1156,7 @@ public class ItemMapController : MonoBehaviour
 					{
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (itemType)
+							switch (ItemType)
 							{
 								case "手枪":
 									itemId = Random.Range(1001, 1006);
