@@ -36,6 +36,7 @@ public class MyGrid : MonoBehaviour {
 			if(Items[j].GetComponent<MyItem>().id==0)
 			{
 				emptyIndex=j;
+				break;
 			}
 			
 		}

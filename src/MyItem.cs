@@ -196,11 +196,11 @@ public class MyItem : UIDragDropItem {
 		{
 			if(type==1)
 			{
-				PlayerInformation.instance.DeleteItem(id);
+				PlayerInformation.instance.SetItem(id,-Num);
                 
 			}else if(type==2)
 			{
-				PlayerInformation.instance.DeleteWarehouseItem(id);
+				PlayerInformation.instance.SetWarehouseItem(id,-Num);
                 
 			}
 		}
@@ -294,11 +294,17 @@ public class MyItem : UIDragDropItem {
 		ItemName.color=new Color(0,0,0,1);
 		ItemNum.color=new Color(0,0,0,1);
 	}
-		else
+		else if(transform.parent.parent.parent.parent.parent.name=="Bag")
 		{
 			MyBag.instance.UseId=0;
 			MyBag.instance.UseIndex=0;
 			MyBag.instance.InfoItem.SetActive(false);
+		}
+		else
+		{
+			Warehouse.Instance.UseId=0;
+			Warehouse.Instance.UseIndex=0;
+			Warehouse.Instance.InfoItem.SetActive(false);
 		}
 	}
 	public void OnUp()

@@ -25,11 +25,15 @@ public class AdTest : GameTest
         Send(Info, "ChangeAdItemindex", "1");
         Assert.True(Host.Find("Canvas/Ad/GetAdItem").activeSelf);
         Assert.Contains("admob: a rewarded ad would show here", Engine.Logs);
-        PlayerPrefs.SetString("AdTime", DateTime.Now.Minute + "," + (DateTime.Now.Second + 1));
+        DateTime now = DateTime.Now;
+        PlayerPrefs.SetString("AdTime", now.Minute + "," + now.Second);
         Send(Info, "GetAdItema");
         Assert.Equal("获得奖励失败", Text("UIRoot/SetUp/ItemText"));
         Assert.Equal("0", Text("UIRoot/Money"));
-        Watch(1);
+        // started 59 minutes ago, in the hour before
+        Send(Info, "ChangeAdItemindex", "1");
+        PlayerPrefs.SetString("AdTime", (now.Minute + 1) % 60 + "," + now.Second);
+        Send(Info, "GetAdItema");
         Assert.Equal("500", Text("UIRoot/Money"));
         Assert.False(Host.Find("Canvas/Ad").activeSelf);
         Assert.False(Host.Find("Canvas/AdButton").activeSelf);
@@ -69,8 +73,8 @@ public class AdTest : GameTest
         Assert.Equal(11, Home.Hour);
         Assert.Equal(100.1f, PlayerInformation.instance.Blood);
         Assert.Equal(100.1f, PlayerInformation.instance.Strength);
-        Assert.NotEqual(0, Get<MyItem>(BagCell(0, 4)).id);
-        Assert.Equal("1", PlayerPrefs.GetString("Item" + Get<MyItem>(BagCell(0, 4)).id).Split(',')[1]);
+        Assert.NotEqual(0, Get<MyItem>(BagCell(0, 1)).id);
+        Assert.Equal("1", PlayerPrefs.GetString("Item" + Get<MyItem>(BagCell(0, 1)).id).Split(',')[1]);
         NoErrors();
     }
 }

@@ -89,17 +89,17 @@ public class BagTest : GameTest
     public void DraggingMovesStacksAndSwaps()
     {
         Give(1001, 905, 101);
-        Assert.Equal(101, Get<MyItem>(BagCell(0, 2)).id);
-        Send(BagCell(0, 2), "OnDragDropRelease", BagCell(1, 1));
-        Assert.Equal(0, Get<MyItem>(BagCell(0, 2)).id);
+        Assert.Equal(101, Get<MyItem>(BagCell(0, 3)).id);
+        Send(BagCell(0, 3), "OnDragDropRelease", BagCell(1, 1));
+        Assert.Equal(0, Get<MyItem>(BagCell(0, 3)).id);
         Assert.Equal(101, Get<MyItem>(BagCell(1, 1)).id);
-        Send(BagCell(0, 4), "OnDragDropRelease", BagCell(0, 3));
-        Assert.Equal(1001, Get<MyItem>(BagCell(0, 3)).id);
-        Assert.Equal(905, Get<MyItem>(BagCell(0, 4)).id);
-        Get<MyItem>(BagCell(0, 1)).SetItem(0, 1, 905, "矿泉水", 2);
-        Send(BagCell(0, 1), "OnDragDropRelease", BagCell(0, 4));
-        Assert.Equal(3, Get<MyItem>(BagCell(0, 4)).Num);
-        Assert.Equal(0, Get<MyItem>(BagCell(0, 1)).id);
+        Send(BagCell(0, 1), "OnDragDropRelease", BagCell(0, 2));
+        Assert.Equal(1001, Get<MyItem>(BagCell(0, 2)).id);
+        Assert.Equal(905, Get<MyItem>(BagCell(0, 1)).id);
+        Get<MyItem>(BagCell(0, 4)).SetItem(0, 1, 905, "矿泉水", 2);
+        Send(BagCell(0, 4), "OnDragDropRelease", BagCell(0, 1));
+        Assert.Equal(3, Get<MyItem>(BagCell(0, 1)).Num);
+        Assert.Equal(0, Get<MyItem>(BagCell(0, 4)).id);
         NoErrors();
     }
 
@@ -107,7 +107,7 @@ public class BagTest : GameTest
     public void GridsStackTheSameItemAndSayWhenFull()
     {
         Give(905, 905, 101);
-        Assert.Equal(2, Get<MyItem>(BagCell(0, 4)).Num);
+        Assert.Equal(2, Get<MyItem>(BagCell(0, 1)).Num);
         Assert.Equal("Item905,2", PlayerPrefs.GetString("Item905"));
         FillBagWithWater();
         Assert.True(MyBag.instance.SetItem(1, 905, 1));
@@ -124,6 +124,14 @@ public class BagTest : GameTest
         Send("UIRoot/Bag", "DiscardItem");
         Assert.Equal(0, BagCount(905));
         Assert.False(PlayerPrefs.HasKey("Item905"));
+        // a stack in each row: the one thrown away leaves the other in the save
+        Give(1001, 2001, 3001, 4001, 905);
+        Choose(1001);
+        Send("UIRoot/Bag", "DiscardItem");
+        Give(905);
+        Choose(905);
+        Send("UIRoot/Bag", "DiscardItem");
+        Assert.Equal("Item905,1", PlayerPrefs.GetString("Item905"));
         NoErrors();
     }
 

@@ -64,9 +64,12 @@ public class SettingsTest : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("RockerIndex"));
         Restart();
         Assert.Equal("摇杆内1", Get<UISprite>(SetUp + "/Main/JoystickIn").spriteName);
+        Send(SetUp, "Left");
+        Send(SetUp, "Left");
         Send(SetUp, "Default");
         Assert.Equal(0, SetUpController.instance.RockerIndex);
         Assert.Equal("摇杆1", Get<UnityEngine.UI.Image>("Canvas/Controls/MoveJoystick").sprite.name);
+        Assert.Equal(Color.white, Get<UnityEngine.UI.Image>("Canvas/Controls/Knife").color);
     }
 
     [Fact]
@@ -105,13 +108,13 @@ public class SettingsTest : GameTest
         Assert.Equal("SetUp", Text(SetUp + "/Main/SetUpText"));
         Assert.Equal("The 1 Day 8:00", Text("Canvas/DayAndTime"));
         Assert.True(Host.Find("Canvas/Dead/PlayGame/StartGame/StartGameText1").activeSelf);
-        Assert.Equal("NONGFU SPRING", Get<MyItem>(BagCell(0, 4)).ItemName.text);
-        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 4)).ItemName.text);
+        Assert.Equal("NONGFU SPRING", Get<MyItem>(BagCell(0, 1)).ItemName.text);
+        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 1)).ItemName.text);
         Assert.Equal(WeaponController.Instance.GetObjectInfoById(GunShop.Instance.GetEName(offer)).Ename, Text("UIRoot/ShopPanel/Gun1/Name"));
         Assert.Equal(0, PlayerPrefs.GetInt("Chinese"));
         Send(SetUp + "/Main/Language", "set_value", "中文");
         Send(SetUp, "ChangeLanguage");
-        Assert.Equal("矿泉水", Get<MyItem>(BagCell(0, 4)).ItemName.text);
+        Assert.Equal("矿泉水", Get<MyItem>(BagCell(0, 1)).ItemName.text);
         Assert.Equal(offer, Text("UIRoot/ShopPanel/Gun1/Name"));
         NoErrors();
     }

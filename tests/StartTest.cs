@@ -26,10 +26,10 @@ public class StartTest : GameTest
         Assert.Equal(0, BagCount(905));
         Wait(2);
         Assert.Equal(2, BagCount(905));
-        Assert.Equal("NONGFU SPRING", Get<MyItem>(BagCell(0, 4)).ItemName.text);
-        Assert.Equal(0, Get<MyItem>(WarehouseCell(0, 4)).id);
+        Assert.Equal("NONGFU SPRING", Get<MyItem>(BagCell(0, 1)).ItemName.text);
+        Assert.Equal(0, Get<MyItem>(WarehouseCell(0, 1)).id);
         Wait(2);
-        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 4)).ItemName.text);
+        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 1)).ItemName.text);
         Assert.NotEqual("0", Text("UIRoot/ShopPanel/Gun1/Price"));
         NoErrors();
     }

@@ -18,26 +18,28 @@ public class WarehouseTest : GameTest
         Send("UIRoot/Bag", "DiscardItem");
         Assert.Equal("已经放入仓库", Text("UIRoot/SetUp/ItemText"));
         Assert.Equal(0, BagCount(905));
-        Assert.Equal(2, Get<MyItem>(WarehouseCell(0, 4)).Num);
+        Assert.Equal(2, Get<MyItem>(WarehouseCell(0, 1)).Num);
         Assert.Equal("WarehouseItem905,2", PlayerPrefs.GetString("WarehouseItem905"));
 
         Send("Door", "GoOutOrGoHome");
         Assert.True(Warehouse.Instance.Opened);
         Assert.False(Home.StartTime);
         Assert.Equal("携带", Text("UIRoot/SetUp/ItemInfo/UseButton/Label"));
-        Send(WarehouseCell(0, 4), "OnDown");
+        Send(WarehouseCell(0, 1), "OnDown");
         Send("UIRoot/Bag", "UseItem");
         Assert.Equal("已经放入背包", Text("UIRoot/SetUp/ItemText"));
         Assert.Equal(1, BagCount(905));
-        Assert.Equal(1, Get<MyItem>(WarehouseCell(0, 4)).Num);
-        Send(WarehouseCell(0, 4), "OnDown");
+        Assert.Equal(1, Get<MyItem>(WarehouseCell(0, 1)).Num);
+        Send(WarehouseCell(0, 1), "OnDown");
         Send("UIRoot/Bag", "DiscardItem");
-        Assert.Equal(0, Get<MyItem>(WarehouseCell(0, 4)).id);
+        Assert.Equal(0, Get<MyItem>(WarehouseCell(0, 1)).id);
         Assert.False(PlayerPrefs.HasKey("WarehouseItem905"));
+        Send(WarehouseCell(0, 1), "OnDown");
+        Assert.Equal(0, Warehouse.Instance.UseId);
 
         Send("UIRoot/SetUp/Main/Language", "set_value", "English");
         Send("UIRoot/SetUp", "ChangeLanguage");
-        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 3)).ItemName.text);
+        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 2)).ItemName.text);
         Assert.Equal("Carry", Text("UIRoot/SetUp/ItemInfo/UseButton/Label"));
         Send("Warehouse", "OnTriggerExit", PlayerPath);
         Assert.False(Warehouse.Instance.IsOpen);
@@ -45,8 +47,8 @@ public class WarehouseTest : GameTest
 
         Restart();
         Wait(4);
-        Assert.Equal(1001, Get<MyItem>(WarehouseCell(0, 4)).id);
-        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 4)).ItemName.text);
+        Assert.Equal(1001, Get<MyItem>(WarehouseCell(0, 1)).id);
+        Assert.Equal("Desert Eagle", Get<MyItem>(WarehouseCell(0, 1)).ItemName.text);
         Assert.Equal(1, BagCount(905));
         NoErrors();
     }

@@ -876,12 +876,10 @@ public class MyBag : MonoBehaviour {
             if (Warehouse.Instance.Opened)
             {
                 Warehouse.Instance.ItemGridsList[Warehouse.Instance.UseIndex].GetComponent<MyGrid>().DiscardItem(1, 2, Warehouse.Instance.UseId);
-                PlayerInformation.instance.DeleteWarehouseItem(Warehouse.Instance.UseId);
             }
             if (!Warehouse.Instance.IsWarehouse && Opened)
             {
                 ItemGridsList[UseIndex].GetComponent<MyGrid>().DiscardItem(1, 1, UseId);
-                PlayerInformation.instance.DeleteItem(UseId);
             }
         }
         else

@@ -202,7 +202,7 @@ public class PlayerInformation : MonoBehaviour
         else {
             TheWhiteBlood.fillAmount  = TheBlood.fillAmount;
         }
-        Mathf.Clamp(Power, 0, 200);
+        Power = Mathf.Clamp(Power, 0, 200.1f);
         
         if (FlashlightIndex != 0)
         {
@@ -555,7 +555,7 @@ public class PlayerInformation : MonoBehaviour
                 string[] times = PlayerPrefs.GetString("AdTime").Split(',');
                 int adMinute = int.Parse(times[0]);
                 int adSecond = int.Parse(times[1]);
-                if (System.DateTime.Now.Minute > adMinute || System.DateTime.Now.Second - adSecond >= GetAdTime)
+                if ((System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second - adMinute * 60 - adSecond + 3600) % 3600 >= GetAdTime)
                 {
                     OkGetAdItem();
                 }

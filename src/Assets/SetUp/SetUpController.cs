@@ -457,8 +457,9 @@ public class SetUpController : MonoBehaviour
         PlayerPrefs.SetFloat("MoveSmoothness", MoveSlider.value);
         PlayerPrefs.SetFloat("FireSmoothness", FireSlider.value);
         //摇杆
-        PlayerPrefs.SetFloat("RockerIndex", 0);
+        PlayerPrefs.SetInt("RockerIndex", 0);
         RockerIndex = 0;
+        JoystickSkin();
         OutSprite.spriteName = Out[RockerIndex];
         InSprite.spriteName = In[RockerIndex];
         if (RockerIndex == 0)
