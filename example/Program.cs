@@ -136,7 +136,8 @@ public static class Host
     {
         if (t.parent == null)
         {
-            return t.name;
+            List<Transform> roots = Engine.Roots().Select(go => go.transform).Where(s => s.name == t.name).ToList();
+            return t.name + (roots.Count > 1 ? "[" + roots.IndexOf(t) + "]" : "");
         }
         List<Transform> same = Enumerable.Range(0, t.parent.childCount).Select(t.parent.GetChild).Where(s => s.name == t.name).ToList();
         return PathOf(t.parent) + "/" + t.name + (same.Count > 1 ? "[" + same.IndexOf(t) + "]" : "");
@@ -167,14 +168,12 @@ public static class Host
     public static bool Run(string line, TextWriter output)
     {
         List<string> words = Words(line);
-        if (words.Count == 0)
-        {
-            return true;
-        }
         try
         {
-            switch (words[0])
+            switch (words.Count > 0 ? words[0] : "")
             {
+                case "":
+                    break;
                 case "wait":
                     Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                     break;

@@ -25,6 +25,22 @@ public class ExampleTest : GameTest
         Assert.False(Home.IsOut);
     }
 
+    // The flush after the start writes what the load logged; roots of one name keep a text each, by their index.
+    [Fact]
+    public void TheFlushWritesTheLoadsLogsAndEachRootsText()
+    {
+        Debug.Log("loaded");
+        new GameObject("Twin").AddComponent<UnityEngine.UI.Text>().text = "a";
+        new GameObject("Twin").AddComponent<UnityEngine.UI.Text>().text = "b";
+        StringWriter output = new StringWriter();
+        Host.Run("", output);
+        Assert.Contains("log: loaded", output.ToString());
+        Assert.Contains("Twin[1]: b", output.ToString());
+        output = new StringWriter();
+        Host.Run("", output);
+        Assert.DoesNotContain("Twin", output.ToString());
+    }
+
     // An argument that the method's parameter cannot take is refused, and the session goes on.
     [Fact]
     public void AnArgumentOfAnotherTypeIsRefused()

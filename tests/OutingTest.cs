@@ -28,15 +28,34 @@ public class OutingTest : GameTest
     [InlineData(5, new[] { 401, 806, 905, 901 }, new[] { 5, 9, 8, 8 })]
     public void DayTablesLayFiftyItems(int day, int[] ids, int[] counts)
     {
-        Home.Hour = (day - 1) * 24 + 8;
-        Home.Day = day;
-        GoOut();
+        ItemMapController.instance.CreateItem(day);
         var items = ItemMapController.instance.ItemsGameObjects.Select(go => go.GetComponent<Item>().id).ToList();
         Assert.Equal(50, items.Count);
         for (int i = 0; i < ids.Length; i++)
         {
             Assert.Equal(counts[i], items.Count(id => id == ids[i]));
         }
+    }
+
+    // Each item of a kind such as the pistols is drawn once: two hundred laid on day 2 come about evenly.
+    [Fact]
+    public void AKindsItemsComeEvenly()
+    {
+        int[] pistols = new int[5];
+        for (int n = 0; n < 40; n++)
+        {
+            ItemMapController.instance.CreateItem(2);
+            foreach (GameObject item in ItemMapController.instance.ItemsGameObjects)
+            {
+                int id = item.GetComponent<Item>().id;
+                if (id > 1000 && id < 1006)
+                {
+                    pistols[id - 1001]++;
+                }
+            }
+        }
+        Assert.Equal(200, pistols.Sum());
+        Assert.All(pistols, count => Assert.InRange(count, 30, 50));
     }
 
     [Theory]
@@ -77,6 +96,21 @@ public class OutingTest : GameTest
         Assert.True(again.GetComponent<ZombieMoveAi>().IsBug);
         Assert.True(Vector3.Distance(again.transform.position, player) > 150);
         NoErrors();
+    }
+
+    // A zombie made again wanders off to another point than its own, even when only two points are left far away.
+    [Fact]
+    public void AZombieMadeAgainLeavesItsOwnPoint()
+    {
+        GoOut();
+        Vector3 player = Host.Find(PlayerPath).transform.position;
+        GameController.Instance.ZombelPos = GameController.Instance.ZombelPos.Where(p => Vector3.Distance(p.position, player) > 250).Take(2).ToList();
+        for (int n = 0; n < 10; n++)
+        {
+            ItemMapController.instance.CreateAppointZombie(0, 100, 100, Vector3.one, 5, 5, false, true);
+        }
+        Wait(0.05f);
+        Assert.All(ItemMapController.instance.ZombieGameObjects.Skip(5), zombie => Assert.NotEqual(zombie.GetComponent<ZombieMoveAi>().PointName, zombie.GetComponent<ZombieMoveAi>().Target.name));
     }
 
     [Fact]

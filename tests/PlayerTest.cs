@@ -90,6 +90,22 @@ public class PlayerTest : GameTest
         Assert.Equal(0, Player.instance._zombleindex);
     }
 
+    // A dead zombie taken out of the list does not hide the chaser after it from the aim-bot.
+    [Fact]
+    public void AimBotSeesTheChaserAfterADeadZombie()
+    {
+        GoOut();
+        Transform player = Host.Find(PlayerPath).transform;
+        GameObject chaser = ItemMapController.instance.ZombieGameObjects[1];
+        Object.Destroy(ItemMapController.instance.ZombieGameObjects[0]);
+        Wait(0.02f);
+        chaser.transform.position = player.position + new Vector3(0, 0, 50);
+        chaser.GetComponent<ZombieMoveAi>().Target = player;
+        Send(PlayerPath, "AiMBot");
+        Wait(0.02f);
+        Assert.Contains(chaser.transform, Player.instance.ZombleList);
+    }
+
     [Fact]
     public void AimBotCostsStrengthLastsThirtySecondsAndCoolsDown()
     {

@@ -75,7 +75,10 @@ public class WeaponTest : GameTest
         Wait(0.05f);
         Assert.Equal(65f, zombie.GetComponent<Zombie>().NowBlood);
         Assert.Equal(0, Bullets());
+        Send(PlayerPath, "Orientation", "0,1");
         Send(PlayerPath, "StopShoot");
+        Send(PlayerPath, "Orientation", "0,1");
+        Assert.False(Player.instance.Animator.GetBool("Shoot"));
         Wait(0.6f);
         Assert.False(GameController.Instance.Light1.activeSelf);
         NoErrors();

@@ -75,7 +75,7 @@ public class Player : MonoBehaviour
 			AiMBotTimer.gameObject.SetActive(true);
 		    float secondsLeft = (float) Math.Round(30 - AiMBotTime,1);
 		    AiMBotTimer.gameObject.SetActive(true);
-		    Mathf.Clamp(secondsLeft, 0, 30);
+		    secondsLeft = Mathf.Clamp(secondsLeft, 0, 30);
 		    AiMBotTimer.text = secondsLeft + "s";
 		    AiMBotTime += Time.deltaTime;
 		    AiMBotTimer.gameObject.SetActive(true);
@@ -120,6 +120,7 @@ public class Player : MonoBehaviour
 			    {
 				    ItemMapController.instance.ZombieGameObjects.Remove(ItemMapController.instance
 					    .ZombieGameObjects[i]);
+				    i--;
 			    }
 			    else if (ItemMapController.instance.ZombieGameObjects[i] != null)
 			    {
@@ -488,7 +489,7 @@ public class Player : MonoBehaviour
 				    Animator.SetBool("Reload", false);
 			    }
 
-			    if (id > 1001 && id <= 1005 && !IsReload)
+			    if (id >= 1001 && id <= 1005 && !IsReload)
 			    {
 				    Animator.SetInteger("WeaponType", 0);
 				    Animator.SetBool("Full", false);

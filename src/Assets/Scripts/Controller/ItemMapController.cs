@@ -247,27 +247,27 @@ public class ItemMapController : MonoBehaviour
 				{
 					if (findPrefab)
 					{
+						switch (ItemType)
+						{
+							case "手枪":
+								itemId = Random.Range(1001, 1006);
+								randomEachItem = true;
+								break;
+							case "手枪弹夹":
+								itemId = Random.Range(101, 103);
+								randomEachItem = true;
+								break;
+							case "AB手电筒":
+								itemId = Random.Range(801, 803);
+								randomEachItem = true;
+								break;
+							default:
+								randomEachItem = false;
+								break;
+						}
+
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
-							{
-								case "手枪":
-									itemId = Random.Range(1001, 1006);
-									randomEachItem = true;
-									break;
-								case "手枪弹夹":
-									itemId = Random.Range(101, 103);
-									randomEachItem = true;
-									break;
-								case "AB手电筒":
-									itemId = Random.Range(801, 803);
-									randomEachItem = true;
-									break;
-								default:
-									randomEachItem = false;
-									break;
-							}
-
 							if (Items[k].GetComponent<Item>().id == itemId)
 							{
 								prefabIndex = k;
@@ -365,27 +365,27 @@ public class ItemMapController : MonoBehaviour
 				{
 					if (findPrefab)
 					{
+						switch (ItemType)
+						{
+							case "手枪":
+								itemId = Random.Range(1001, 1006);
+								randomEachItem = true;
+								break;
+							case "手枪弹夹":
+								itemId = Random.Range(101, 103);
+								randomEachItem = true;
+								break;
+							case "冲锋枪":
+								itemId = Random.Range(2001, 2003);
+								randomEachItem = true;
+								break;
+							default:
+								randomEachItem = false;
+								break;
+						}
+
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
-							{
-								case "手枪":
-									itemId = Random.Range(1001, 1006);
-									randomEachItem = true;
-									break;
-								case "手枪弹夹":
-									itemId = Random.Range(101, 103);
-									randomEachItem = true;
-									break;
-								case "冲锋枪":
-									itemId = Random.Range(2001, 2003);
-									randomEachItem = true;
-									break;
-								default:
-									randomEachItem = false;
-									break;
-							}
-
 							if (Items[k].GetComponent<Item>().id == itemId)
 							{
 								prefabIndex = k;
@@ -489,43 +489,43 @@ public class ItemMapController : MonoBehaviour
 				{
 					if (findPrefab)
 					{
+						switch (ItemType)
+						{
+							case "手枪":
+								itemId = Random.Range(1001, 1006);
+								randomEachItem = true;
+								break;
+							case "手枪弹夹":
+								itemId = Random.Range(101, 103);
+								randomEachItem = true;
+								break;
+							case "冲锋枪":
+								itemId = Random.Range(2001, 2003);
+								randomEachItem = true;
+								break;
+							case "散弹枪":
+								itemId = Random.Range(3001, 3008);
+								randomEachItem = true;
+								break;
+							case "ABC手电筒":
+								itemId = Random.Range(801, 804);
+								randomEachItem = true;
+								break;
+							case "大小电池":
+								itemId = Random.Range(806, 808);
+								randomEachItem = true;
+								break;
+							case "AB罐头":
+								itemId = Random.Range(901, 903);
+								randomEachItem = true;
+								break;
+							default:
+								randomEachItem = false;
+								break;
+						}
+
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
-							{
-								case "手枪":
-									itemId = Random.Range(1001, 1006);
-									randomEachItem = true;
-									break;
-								case "手枪弹夹":
-									itemId = Random.Range(101, 103);
-									randomEachItem = true;
-									break;
-								case "冲锋枪":
-									itemId = Random.Range(2001, 2003);
-									randomEachItem = true;
-									break;
-								case "散弹枪":
-									itemId = Random.Range(3001, 3008);
-									randomEachItem = true;
-									break;
-								case "ABC手电筒":
-									itemId = Random.Range(801, 804);
-									randomEachItem = true;
-									break;
-								case "大小电池":
-									itemId = Random.Range(806, 808);
-									randomEachItem = true;
-									break;
-								case "AB罐头":
-									itemId = Random.Range(901, 903);
-									randomEachItem = true;
-									break;
-								default:
-									randomEachItem = false;
-									break;
-							}
-
 							if (Items[k].GetComponent<Item>().id == itemId)
 							{
 								prefabIndex = k;
@@ -635,47 +635,47 @@ public class ItemMapController : MonoBehaviour
 				{
 					if (findPrefab)
 					{
+						switch (ItemType)
+						{
+							case "手枪":
+								itemId = Random.Range(1001, 1006);
+								randomEachItem = true;
+								break;
+							case "手枪弹夹":
+								itemId = Random.Range(101, 103);
+								randomEachItem = true;
+								break;
+							case "冲锋枪":
+								itemId = Random.Range(2001, 2003);
+								randomEachItem = true;
+								break;
+							case "散弹枪":
+								itemId = Random.Range(3001, 3008);
+								randomEachItem = true;
+								break;
+							case "步枪":
+								itemId = Random.Range(4001, 4003);
+								randomEachItem = true;
+								break;
+							case "大小电池":
+								itemId = Random.Range(806, 808);
+								randomEachItem = true;
+								break;
+							case "AB罐头":
+								itemId = Random.Range(901, 903);
+								randomEachItem = true;
+								break;
+							case "AB饮料":
+								itemId = Random.Range(905, 907);
+								randomEachItem = true;
+								break;
+							default:
+								randomEachItem = false;
+								break;
+						}
+
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
-							{
-								case "手枪":
-									itemId = Random.Range(1001, 1006);
-									randomEachItem = true;
-									break;
-								case "手枪弹夹":
-									itemId = Random.Range(101, 103);
-									randomEachItem = true;
-									break;
-								case "冲锋枪":
-									itemId = Random.Range(2001, 2003);
-									randomEachItem = true;
-									break;
-								case "散弹枪":
-									itemId = Random.Range(3001, 3008);
-									randomEachItem = true;
-									break;
-								case "步枪":
-									itemId = Random.Range(4001, 4003);
-									randomEachItem = true;
-									break;
-								case "大小电池":
-									itemId = Random.Range(806, 808);
-									randomEachItem = true;
-									break;
-								case "AB罐头":
-									itemId = Random.Range(901, 903);
-									randomEachItem = true;
-									break;
-								case "AB饮料":
-									itemId = Random.Range(905, 907);
-									randomEachItem = true;
-									break;
-								default:
-									randomEachItem = false;
-									break;
-							}
-
 							if (Items[k].GetComponent<Item>().id == itemId)
 							{
 								prefabIndex = k;
@@ -796,55 +796,55 @@ public class ItemMapController : MonoBehaviour
 				{
 					if (findPrefab)
 					{
+						switch (ItemType)
+						{
+							case "手枪":
+								itemId = Random.Range(1001, 1006);
+								randomEachItem = true;
+								break;
+							case "手枪弹夹":
+								itemId = Random.Range(101, 103);
+								randomEachItem = true;
+								break;
+							case "冲锋枪":
+								itemId = Random.Range(2001, 2003);
+								randomEachItem = true;
+								break;
+							case "散弹枪":
+								itemId = Random.Range(3001, 3008);
+								randomEachItem = true;
+								break;
+							case "步枪":
+								itemId = Random.Range(4001, 4003);
+								randomEachItem = true;
+								break;
+							case "狙击枪":
+								itemId = Random.Range(5001, 5003);
+								randomEachItem = true;
+								break;
+							case "ABC手电筒":
+								itemId = Random.Range(801, 804);
+								randomEachItem = true;
+								break;
+							case "大小电池":
+								itemId = Random.Range(806, 808);
+								randomEachItem = true;
+								break;
+							case "ABC罐头":
+								itemId = Random.Range(901, 904);
+								randomEachItem = true;
+								break;
+							case "AB饮料":
+								itemId = Random.Range(905, 907);
+								randomEachItem = true;
+								break;
+							default:
+								randomEachItem = false;
+								break;
+						}
+
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
-							{
-								case "手枪":
-									itemId = Random.Range(1001, 1006);
-									randomEachItem = true;
-									break;
-								case "手枪弹夹":
-									itemId = Random.Range(101, 103);
-									randomEachItem = true;
-									break;
-								case "冲锋枪":
-									itemId = Random.Range(2001, 2003);
-									randomEachItem = true;
-									break;
-								case "散弹枪":
-									itemId = Random.Range(3001, 3008);
-									randomEachItem = true;
-									break;
-								case "步枪":
-									itemId = Random.Range(4001, 4003);
-									randomEachItem = true;
-									break;
-								case "狙击枪":
-									itemId = Random.Range(5001, 5003);
-									randomEachItem = true;
-									break;
-								case "ABC手电筒":
-									itemId = Random.Range(801, 804);
-									randomEachItem = true;
-									break;
-								case "大小电池":
-									itemId = Random.Range(806, 808);
-									randomEachItem = true;
-									break;
-								case "ABC罐头":
-									itemId = Random.Range(901, 904);
-									randomEachItem = true;
-									break;
-								case "AB饮料":
-									itemId = Random.Range(905, 907);
-									randomEachItem = true;
-									break;
-								default:
-									randomEachItem = false;
-									break;
-							}
-
 							if (Items[k].GetComponent<Item>().id == itemId)
 							{
 								prefabIndex = k;
@@ -972,51 +972,51 @@ public class ItemMapController : MonoBehaviour
 				{
 					if (findPrefab)
 					{
+						switch (ItemType)
+						{
+							case "手枪":
+								itemId = Random.Range(1001, 1006);
+								randomEachItem = true;
+								break;
+							case "手枪弹夹":
+								itemId = Random.Range(101, 103);
+								randomEachItem = true;
+								break;
+							case "冲锋枪":
+								itemId = Random.Range(2001, 2003);
+								randomEachItem = true;
+								break;
+							case "散弹枪":
+								itemId = Random.Range(3001, 3008);
+								randomEachItem = true;
+								break;
+							case "步枪":
+								itemId = Random.Range(4001, 4003);
+								randomEachItem = true;
+								break;
+							case "狙击枪":
+								itemId = Random.Range(5001, 5003);
+								randomEachItem = true;
+								break;
+							case "大小电池":
+								itemId = Random.Range(806, 808);
+								randomEachItem = true;
+								break;
+							case "ABC罐头":
+								itemId = Random.Range(901, 904);
+								randomEachItem = true;
+								break;
+							case "AB饮料":
+								itemId = Random.Range(905, 907);
+								randomEachItem = true;
+								break;
+							default:
+								randomEachItem = false;
+								break;
+						}
+
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
-							{
-								case "手枪":
-									itemId = Random.Range(1001, 1006);
-									randomEachItem = true;
-									break;
-								case "手枪弹夹":
-									itemId = Random.Range(101, 103);
-									randomEachItem = true;
-									break;
-								case "冲锋枪":
-									itemId = Random.Range(2001, 2003);
-									randomEachItem = true;
-									break;
-								case "散弹枪":
-									itemId = Random.Range(3001, 3008);
-									randomEachItem = true;
-									break;
-								case "步枪":
-									itemId = Random.Range(4001, 4003);
-									randomEachItem = true;
-									break;
-								case "狙击枪":
-									itemId = Random.Range(5001, 5003);
-									randomEachItem = true;
-									break;
-								case "大小电池":
-									itemId = Random.Range(806, 808);
-									randomEachItem = true;
-									break;
-								case "ABC罐头":
-									itemId = Random.Range(901, 904);
-									randomEachItem = true;
-									break;
-								case "AB饮料":
-									itemId = Random.Range(905, 907);
-									randomEachItem = true;
-									break;
-								default:
-									randomEachItem = false;
-									break;
-							}
-
 							if (Items[k].GetComponent<Item>().id == itemId)
 							{
 								prefabIndex = k;
@@ -1154,59 +1154,59 @@ public class ItemMapController : MonoBehaviour
 				{
 					if (findPrefab)
 					{
+						switch (ItemType)
+						{
+							case "手枪":
+								itemId = Random.Range(1001, 1006);
+								randomEachItem = true;
+								break;
+							case "手枪弹夹":
+								itemId = Random.Range(101, 103);
+								randomEachItem = true;
+								break;
+							case "冲锋枪":
+								itemId = Random.Range(2001, 2003);
+								randomEachItem = true;
+								break;
+							case "散弹枪":
+								itemId = Random.Range(3001, 3008);
+								randomEachItem = true;
+								break;
+							case "步枪":
+								itemId = Random.Range(4001, 4003);
+								randomEachItem = true;
+								break;
+							case "狙击枪":
+								itemId = Random.Range(5001, 5003);
+								randomEachItem = true;
+								break;
+							case "大小电池":
+								itemId = Random.Range(806, 808);
+								randomEachItem = true;
+								break;
+							case "ABCD罐头":
+								itemId = Random.Range(901, 905);
+								randomEachItem = true;
+								break;
+							case "AB饮料":
+								itemId = Random.Range(905, 907);
+								randomEachItem = true;
+								break;
+							case "ABC手电筒":
+								itemId = Random.Range(801, 804);
+								randomEachItem = true;
+								break;
+							case "火箭筒":
+								itemId = Random.Range(7001, 7005);
+								randomEachItem = true;
+								break;
+							default:
+								randomEachItem = false;
+								break;
+						}
+
 						for (int k = 0; k < Items.Length; k++)
 						{
-							switch (ItemType)
-							{
-								case "手枪":
-									itemId = Random.Range(1001, 1006);
-									randomEachItem = true;
-									break;
-								case "手枪弹夹":
-									itemId = Random.Range(101, 103);
-									randomEachItem = true;
-									break;
-								case "冲锋枪":
-									itemId = Random.Range(2001, 2003);
-									randomEachItem = true;
-									break;
-								case "散弹枪":
-									itemId = Random.Range(3001, 3008);
-									randomEachItem = true;
-									break;
-								case "步枪":
-									itemId = Random.Range(4001, 4003);
-									randomEachItem = true;
-									break;
-								case "狙击枪":
-									itemId = Random.Range(5001, 5003);
-									randomEachItem = true;
-									break;
-								case "大小电池":
-									itemId = Random.Range(806, 808);
-									randomEachItem = true;
-									break;
-								case "ABCD罐头":
-									itemId = Random.Range(901, 905);
-									randomEachItem = true;
-									break;
-								case "AB饮料":
-									itemId = Random.Range(905, 907);
-									randomEachItem = true;
-									break;
-								case "ABC手电筒":
-									itemId = Random.Range(801, 804);
-									randomEachItem = true;
-									break;
-								case "火箭筒":
-									itemId = Random.Range(7001, 7005);
-									randomEachItem = true;
-									break;
-								default:
-									randomEachItem = false;
-									break;
-							}
-
 							if (Items[k].GetComponent<Item>().id == itemId)
 							{
 								prefabIndex = k;

@@ -76,8 +76,6 @@ public class ZombieMoveAi : MonoBehaviour
                 {
                     GetMoveTarget();
                 } while (Target.name == PointName);
-
-                GetMoveTarget();
             }
             else
             {
